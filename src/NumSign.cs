@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class NumSign : MonoBehaviour {
+	public Material material;
+	public int testNum;
+	public bool ifa;
+	// Use this for initialization
+	void Start () {
+		// renderer.material gives this object its own material instance, so digits don't change
+		// each other.
+		material = renderer.material;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(ifa) {
+			setNum(testNum);
+			ifa = false;
+		}		
+	}
+	
+	/// <summary>
+	/// The digit is drawn by the shader through its _Num property; Start must have run first, since
+	/// material is taken from the renderer there.
+	/// </summary>
+	public void setNum(int num) {
+		material.SetFloat("_Num", num);
+	}
+}
