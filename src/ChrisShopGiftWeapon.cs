@@ -57,6 +57,7 @@ public class ChrisShopGiftWeapon : MonoBehaviour
         }
         name.text = w.showName;
         damageLabel.text = weapon.Rdamage.ToString();
+        damageProgress.rate = weapon.Rdamage;
         accProgress.rate = weapon.Racc;
         fireProgress.rate = weapon.RfireRate;
         reloadProgress.rate = weapon.RreloadRate;

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+// The host's scene builders: each area registers its scenes in its own Scenes<Area>.cs.
+public static partial class Scenes {
+	static partial void RegisterMap();
+	static partial void RegisterShopEquip();
+	static partial void RegisterScore();
+	static partial void RegisterMission();
+	static partial void RegisterLayout();
+
+	public static void RegisterAll() {
+		RegisterMap();
+		RegisterShopEquip();
+		RegisterScore();
+		RegisterMission();
+		RegisterLayout();
+	}
+}

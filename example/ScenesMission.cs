@@ -1,0 +1,404 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+// The mission scenes: one builder serves every mission scene name (`scen`). It builds the player,
+// the HUD with its widgets, the story with the waves of LevelController.nextMission, and the
+// zombie prefabs ("Zombies/<kind>"). Blank art.
+public static partial class Scenes {
+	static partial void RegisterMission() {
+		HashSet<string> names = new HashSet<string>();
+		foreach (StaticMissionContent.Mission m in new StaticMissionContent(null).missions) {
+			names.Add(m.scen);
+		}
+		foreach (string name in names) {
+			Host.RegisterScene(name, BuildMission);
+		}
+	}
+
+	static GameObject Node(string name, Transform parent, bool active = true) {
+		GameObject go = new GameObject(name);
+		if (parent != null) {
+			go.transform.parent = parent;
+		}
+		go.SetActive(active);
+		return go;
+	}
+
+	static T Widget<T>(string name, Transform parent, bool active = true) where T : Component {
+		return Node(name, parent, active).AddComponent<T>();
+	}
+
+	static GameObject Button(string name, Transform parent, GameObject target, string function) {
+		GameObject go = Node(name, parent);
+		UIButtonMessage b = go.AddComponent<UIButtonMessage>();
+		b.target = target;
+		b.functionName = function;
+		return go;
+	}
+
+	// A template kept out of the scene (Resources path), made once and reused by later builds.
+	static GameObject Prefab(string path, Func<GameObject> make) {
+		GameObject p = Resources.Load(path, typeof(GameObject)) as GameObject;
+		if (p == null) {
+			p = make();
+			Host.RegisterPrefab(path, p);
+		}
+		return p;
+	}
+
+	// Zombie kinds: HP, speed (units/s), damage per blow.
+	static readonly Dictionary<Const.ZombieType, float[]> zombieStats = new Dictionary<Const.ZombieType, float[]> {
+		{ Const.ZombieType.Walker, new float[] { 150, 1.2f, 10 } },
+		{ Const.ZombieType.Runner, new float[] { 120, 2.5f, 8 } },
+		{ Const.ZombieType.Fat, new float[] { 400, 0.8f, 20 } },
+		{ Const.ZombieType.Dog, new float[] { 80, 3.5f, 6 } },
+		{ Const.ZombieType.Claw, new float[] { 200, 1.5f, 15 } },
+		{ Const.ZombieType.Boss, new float[] { 1500, 0.8f, 30 } },
+	};
+
+	static void RegisterZombies() {
+		foreach (KeyValuePair<Const.ZombieType, float[]> kind in zombieStats) {
+			Prefab("Zombies/" + kind.Key, () => {
+				GameObject z = new GameObject(kind.Key.ToString());
+				z.tag = "ZombieEnemy";
+				FSMZombieAI ai = z.AddComponent<FSMZombieAI>();
+				ai.type = kind.Key;
+				ai.hp = kind.Value[0];
+				ai.speed = kind.Value[1];
+				ai.damage = (int)kind.Value[2];
+				Widget<ZombieHead>("Head", z.transform).zombieAI = z;
+				return z;
+			});
+		}
+	}
+
+	// The kinds a mission brings, by its place in the list: new kinds join every 4 missions.
+	static List<Const.ZombieType> MissionKinds(int index) {
+		List<Const.ZombieType> kinds = new List<Const.ZombieType> { Const.ZombieType.Walker };
+		Const.ZombieType[] later = { Const.ZombieType.Runner, Const.ZombieType.Dog, Const.ZombieType.Fat, Const.ZombieType.Claw };
+		for (int i = 0; i < later.Length && index >= 4 * (i + 1); i++) {
+			kinds.Add(later[i]);
+		}
+		return kinds;
+	}
+
+	static void BuildMission() {
+		GameSetting setting = GameSetting.GetInstance();
+		StaticMissionContent.Mission[] missions = setting.staticMissionContent.missions;
+		StaticMissionContent.Mission mission = LevelController.nextMission ?? missions[0];
+		int index = Math.Max(0, Array.IndexOf(missions, mission));
+		RegisterZombies();
+
+		GameObject playerObject = Node("!!!FPS Player Main", null);
+		playerObject.tag = "Player";
+		PlayerPropsManager player = playerObject.AddComponent<PlayerPropsManager>();
+		player.headShootSource = playerObject.AddComponent<AudioSource>();
+		player.musicSource = Widget<AudioSource>("Music", playerObject.transform);
+
+		Transform root = Widget<UIRoot>("UI Root", null).transform;
+		Widget<UICamera>("Camera", root);
+		GameObject hud = Node("SnipUI", root);
+		SnipUIManager ui = hud.AddComponent<SnipUIManager>();
+		player.snipUIManager = ui;
+		ui.playerPropsManager = player;
+		ui.itemMessageReciever = playerObject;
+		HurtFadeController hurt = hud.AddComponent<HurtFadeController>();
+		hurt.hurtFadeSprites = new UISprite[] { Widget<UISprite>("HurtFade", hud.transform) };
+		hurt.hurtFadeSprites[0].alpha = 0;
+		ui.hurtFadeController = hurt;
+
+		Transform controls = Node("Controls", hud.transform).transform;
+		GameObject fire = Button("Fire", controls, hud, "OnStartFire");
+		UIButtonMessage stop = fire.AddComponent<UIButtonMessage>();
+		stop.target = hud;
+		stop.functionName = "OnStopFire";
+		stop.trigger = UIButtonMessage.Trigger.OnRelease;
+		fire.GetComponent<UIButtonMessage>().trigger = UIButtonMessage.Trigger.OnPress;
+		GameObject aim = Button("Aim", controls, hud, "OnAim");
+		GameObject reload = Button("Reload", controls, hud, "OnReload");
+		ui.switchBtn = Button("Switch", controls, hud, "OnSwipWeapon");
+		ui.grenadeBtnObject = Button("Grenade", controls, hud, "throwNormalGrenade");
+		ui.grenadeSprite = ui.grenadeBtnObject.AddComponent<UISprite>();
+		ui.grenadeNumLabel = Widget<UILabel>("GrenadeNum", controls);
+		Button("Pause", controls, hud, "OnPause");
+		Button("BuyAmmo", controls, hud, "OnBuyAmmo");
+		LeftRightUIController sides = hud.AddComponent<LeftRightUIController>();
+		sides.aimBtn = aim.AddComponent<UICalcExpression>();
+		sides.fireBtn = fire.AddComponent<UICalcExpression>();
+		sides.generadeBtn = ui.grenadeBtnObject.AddComponent<UICalcExpression>();
+		sides.generadeLabel = ui.grenadeNumLabel.gameObject.AddComponent<UICalcExpression>();
+		sides.reloadBtn = reload.AddComponent<UICalcExpression>();
+		sides.switchBtn = ui.switchBtn.AddComponent<UICalcExpression>();
+		Transform items = Node("Items", controls).transform;
+		sides.itemAnchor = items.gameObject.AddComponent<UICalcExpression>();
+		ui.itemSlots = new SnipUIItemSlot[setting.playerConfiguration.itemSlots.Length];
+		for (int i = 0; i < ui.itemSlots.Length; i++) {
+			GameObject slot = Button("Slot" + i, items, null, "OnItemClick");
+			ui.itemSlots[i] = slot.AddComponent<SnipUIItemSlot>();
+			ui.itemSlots[i].sprite = slot.AddComponent<UISprite>();
+			ui.itemSlots[i].label = Widget<UILabel>("Num", slot.transform);
+		}
+
+		ui.healthGameObject = Node("Health", hud.transform);
+		ui.healthSlider = ui.healthGameObject.AddComponent<UISlider>();
+		ui.proofGameObject = Node("Proof", hud.transform);
+		ui.proofSlider = ui.proofGameObject.AddComponent<UISlider>();
+		ui.killAllOrProtectSprite = Widget<UISprite>("KillAllOrProtect", hud.transform);
+		ui.killNumObject = Node("KillNum", hud.transform);
+		ui.killNumLabel = Widget<UILabel>("Label", ui.killNumObject.transform);
+		ui.missionTimeObject = Node("MissionTime", hud.transform);
+		ui.missionTimeLabel = Widget<UILabel>("Label", ui.missionTimeObject.transform);
+		ui.redNumFont = Widget<UIFont>("RedFont", hud.transform);
+		ui.weapinSprite = Widget<UISprite>("Weapon", hud.transform);
+		ui.ammoObject = Node("Ammo", hud.transform);
+		ui.ammoLabel = Widget<UILabel>("AmmoLabel", ui.ammoObject.transform);
+		ui.ammo2Label = Widget<UILabel>("Ammo2Label", ui.ammoObject.transform);
+		ui.ammoBg = Widget<UISprite>("AmmoBg", ui.ammoObject.transform);
+		ui.hasGoldenClipSign = Widget<UILabel>("GoldenClip", ui.ammoObject.transform);
+		SnipUIAmmoShake shake = ui.ammoBg.gameObject.AddComponent<SnipUIAmmoShake>();
+		shake.widget = ui.ammoBg;
+		shake.snipUIManager = ui;
+		ui.luckOfAmmoNotify = Node("LuckOfAmmoNotify", hud.transform, false);
+		ui.switchWeaponHelperLeft = Node("SwitchHelperLeft", hud.transform, false);
+		ui.switchWeaponHelperRight = Node("SwitchHelperRight", hud.transform, false);
+		ui.aimWeaponHelperLeft = Node("AimHelperLeft", hud.transform, false);
+		ui.aimWeaponHelperRight = Node("AimHelperRight", hud.transform, false);
+		ui.zombieAttractHelper = Node("ZombieAttractHelper", hud.transform, false);
+		ui.successSignObject = Node("SuccessSign", hud.transform, false);
+		ui.failedSignObject = Node("FailedSign", hud.transform, false);
+		ui.hideUIs = new GameObject[] { controls.gameObject, ui.ammoObject };
+		ui.crossHairManager = Widget<CrossHairManager>("CrossHair", hud.transform);
+		ui.showAimHelper = index == 0;
+
+		ui.warningObjectParent = Node("Warnings", hud.transform).transform;
+		ui.warningObject = Prefab("Mission/Warning", () => {
+			MissionWarningWord warning = Widget<MissionWarningWord>("Warning", null);
+			warning.label = Widget<UILabel>("Label", warning.transform);
+			warning.warningSprite = warning.gameObject.AddComponent<UISprite>();
+			return warning.gameObject;
+		});
+
+		ui.hurtDirectorController = Widget<HurtDirectorController>("HurtDirector", hud.transform);
+		ui.hurtDirectorController.sprite = ui.hurtDirectorController.gameObject.AddComponent<UISprite>();
+		ui.hurtDirectorController.sprite.alpha = 0;
+		ui.hurtDirectorController.maxAlpha = 1;
+		ui.hurtDirectorController.upAlphaSpeed = 4;
+		ui.hurtDirectorController.downAlphaSpeed = -2;
+		ui.hurtDirectorController.angelSpeed = 10;
+		ui.dogBitController = Widget<DogBitController>("DogBit", hud.transform);
+		ui.dogBitController.sprite = Widget<UISprite>("Bite", ui.dogBitController.transform);
+		ui.dogBitController.sprite.alpha = 0;
+		ui.dogBitController.speed = 1;
+		ui.clawController = Widget<ClawController>("Claw", hud.transform);
+		ui.clawController.leftClaw = Widget<UISprite>("Left", ui.clawController.transform);
+		ui.clawController.rightClaw = Widget<UISprite>("Right", ui.clawController.transform);
+		ui.clawController.leftClaw.alpha = ui.clawController.rightClaw.alpha = 0;
+
+		ui.headShotUIController = Widget<HeadShotUIController>("HeadShot", hud.transform);
+		ui.headShotUIController.headshot = Node("Sign", ui.headShotUIController.transform, false);
+		ui.headShotUIController.word = Node("Word", ui.headShotUIController.transform, false);
+		ui.headShotUIController.gold = FlyingGold("Gold", ui.headShotUIController.transform, false);
+		ui.killStreakUIController = Widget<KillStreakUIController>("KillStreak", hud.transform);
+		ui.killStreakUIController.num = Node("Num", ui.killStreakUIController.transform, false);
+		Widget<UILabel>("Label", ui.killStreakUIController.num.transform);
+		ui.killStreakUIController.word = Node("Word", ui.killStreakUIController.transform, false);
+		ui.killStreakUIController.gold = FlyingGold("Gold", ui.killStreakUIController.transform, false);
+		ui.flyGoldOriginal = Prefab("Mission/FlyGold", () => FlyingGold("FlyGold", null, true));
+
+		ui.missionNotificationController = Widget<MissionNotificationController>("Notifications", hud.transform);
+		GameObject line = Node("Line", ui.missionNotificationController.transform, false);
+		line.AddComponent<UILabel>();
+		line.AddComponent<TypewriterEffect>();
+		line.AddComponent<LabelColorChanger>();
+		line.AddComponent<MissionNotificationWord>();
+		ui.missionNotificationController.originalObject = line;
+
+		ui.newZombieTypeController = Widget<NewZombieTypeController>("NewZombieType", hud.transform, false);
+		ui.newZombieTypeController.grid = Widget<UIGridMid>("Grid", ui.newZombieTypeController.transform);
+		ui.newZombieTypeController.originalItem = Prefab("Mission/ZombieIcon", () => Widget<UISprite>("Icon", null).gameObject);
+		Button("Continue", ui.newZombieTypeController.transform, ui.newZombieTypeController.gameObject, "OnContinue");
+
+		ui.pauseUIParent = Node("Popups", hud.transform).transform;
+		ui.pauseUI = Prefab("Mission/PauseUI", () => {
+			GameObject pause = Widget<SnipUIPauseManager>("PauseUI", null).gameObject;
+			Button("Continue", pause.transform, pause, "OnContinue");
+			Button("Exit", pause.transform, pause, "OnExit");
+			return pause;
+		}).transform;
+		ui.originalItemBuyConfirm = Prefab("Mission/ItemBuyConfirm", ItemBuyConfirm);
+		ui.luckOfMoneyObject = Prefab("Mission/LuckOfMoney", LuckOfMoney);
+
+		GameObject storyObject = Node("Story", null);
+		storyObject.AddComponent<ZombieGroupAI>();
+		StoryController story = storyObject.AddComponent<StoryController>();
+		story.snipUIManager = ui;
+		story.player = player;
+		ui.storyController = story;
+		BuildWaves(story, mission, index);
+	}
+
+	static GameObject FlyingGold(string name, Transform parent, bool active) {
+		FlyingGoldController gold = Widget<FlyingGoldController>(name, parent, active);
+		gold.label = Widget<UILabel>("Label", gold.transform);
+		gold.sprite = Widget<UISprite>("Sprite", gold.transform);
+		return gold.gameObject;
+	}
+
+	static GameObject ItemBuyConfirm() {
+		ShopItemBuyConfirm c = Widget<ShopItemBuyConfirm>("ItemBuyConfirm", null);
+		c.descriptionLabel = Widget<UILabel>("Description", c.transform);
+		c.priceSprite = Widget<UISprite>("PriceSprite", c.transform);
+		c.priceLabel = Widget<UILabel>("Price", c.transform);
+		c.nameLabel = Widget<UILabel>("Name", c.transform);
+		c.itemSprite = Widget<UISprite>("Item", c.transform);
+		Button("Confirm", c.transform, c.gameObject, "OnConfirm");
+		Button("Close", c.transform, c.gameObject, "OnClose");
+		return c.gameObject;
+	}
+
+	static GameObject LuckOfMoney() {
+		LuckOfMoneyController c = Widget<LuckOfMoneyController>("LuckOfMoney", null);
+		c.sprite = Widget<UISprite>("Sprite", c.transform);
+		c.nameLabel = Widget<UILabel>("Name", c.transform);
+		c.word = Widget<UILabel>("Word", c.transform);
+		c.buyMoneyLabel = Widget<UILabel>("BuyMoney", c.transform);
+		c.bf = Widget<UILabel>("Bf", c.transform);
+		c.des2Label = Widget<UILabel>("Des2", c.transform);
+		Button("Confirm", c.transform, c.gameObject, "OnConfirm");
+		Button("Close", c.transform, c.gameObject, "OnClose");
+		return c.gameObject;
+	}
+
+	// The waves: tutorials one small wave; then a wave that comes in file (a curve in timed
+	// missions), a herd grazing further off, and a boss at the end of boss missions.
+	static void BuildWaves(StoryController story, StaticMissionContent.Mission mission, int index) {
+		List<SZEvent> events = new List<SZEvent>();
+		List<Const.ZombieType> kinds = MissionKinds(index);
+		int d = mission.difficulty;
+		if (index < 2) {
+			events.Add(Wave(story, "Wave1", index == 0 ? 3 : 5, new Const.ZombieType[] { Const.ZombieType.Walker }));
+		} else {
+			if (mission.type == "timeLimit") {
+				ZombieGeneratorCurve curve = Widget<ZombieGeneratorCurve>("Wave1", story.transform);
+				curve.transform.position = new Vector3(-5, 0, 20);
+				curve.randomPositionRange = new Vector3(10, 0, 4);
+				curve.generateCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(60, 1));
+				curve.endTime = 2 + d;
+				curve.zombieList = kinds.ConvertAll(k => new ZombieGeneratorCurve.Zombie { zombie = ((GameObject)Resources.Load("Zombies/" + k, typeof(GameObject))).transform }).ToArray();
+				events.Add(curve);
+				story.timeLimit = 90;
+			} else {
+				events.Add(Wave(story, "Wave1", 3 + d, kinds.ToArray()));
+			}
+			ZombieGroupGenerator herd = Widget<ZombieGroupGenerator>("Herd", story.transform);
+			herd.transform.position = new Vector3(0, 0, 35);
+			herd.pastureRange = 4;
+			herd.freeTime = 6;
+			herd.zombieInfos = new ZombieGroupGenerator.ZombieInfo[] { new ZombieGroupGenerator.ZombieInfo { type = kinds[kinds.Count - 1], num = 2 + d } };
+			events.Add(herd);
+			if (mission.type == "boss") {
+				events.Add(Wave(story, "Boss", 1, new Const.ZombieType[] { Const.ZombieType.Boss }));
+			}
+		}
+		story.events = events.ToArray();
+		foreach (SZEvent e in events) {
+			ZombieGeneratorV2 wave = e as ZombieGeneratorV2;
+			ZombieGroupGenerator herd = e as ZombieGroupGenerator;
+			story.killGoal += wave != null ? wave.num : herd != null ? herd.zombieInfos[0].num : 0;
+		}
+		// Kinds first met in this mission get the new-kind notice.
+		List<string> fresh = new List<string>();
+		if (index >= 2) {
+			foreach (Const.ZombieType k in kinds) {
+				if (!MissionKinds(index - 1).Contains(k)) {
+					fresh.Add("zombie_" + k);
+				}
+			}
+			if (mission.type == "boss" && index == Array.FindIndex(GameSetting.GetInstance().staticMissionContent.missions, m => m.type == "boss")) {
+				fresh.Add("zombie_" + Const.ZombieType.Boss);
+			}
+		}
+		story.newZombieTypes = fresh.ToArray();
+	}
+
+	static ZombieGeneratorV2 Wave(StoryController story, string name, int num, Const.ZombieType[] kinds) {
+		ZombieGeneratorV2 wave = Widget<ZombieGeneratorV2>(name, story.transform);
+		wave.transform.position = new Vector3(-5, 0, 20);
+		wave.randomPositionRange = new Vector3(10, 0, 4);
+		wave.num = num;
+		wave.deltaTime = 2;
+		wave.zombieList = kinds;
+		return wave;
+	}
+	// Typed commands while a mission runs (example/Program.cs hands a line here first): fire, reload,
+	// aim, switch, grenade, item <slot>, pause, continue, exit, buy, zombies, head <n>, body <n>
+	// (one shot at zombie n's head or body). Prints the HUD after it; false when not a mission command.
+	public static bool MissionCommand(string line) {
+		GameObject hud = GameObject.Find("SnipUI");
+		if (hud == null) {
+			return false;
+		}
+		SnipUIManager ui = hud.GetComponent<SnipUIManager>();
+		PlayerPropsManager player = ui.playerPropsManager;
+		string[] w = line.Trim().Split(' ');
+		int n = w.Length > 1 && int.TryParse(w[1], out int v) ? v : 0;
+		List<FSMZombieAI> zombies = new List<FSMZombieAI>();
+		foreach (GameObject go in GameObject.FindGameObjectsWithTag("ZombieEnemy")) {
+			if (go.GetComponent<FSMZombieAI>().isLive) {
+				zombies.Add(go.GetComponent<FSMZombieAI>());
+			}
+		}
+		switch (w[0]) {
+		case "fire":
+		case "head":
+		case "body":
+			if (w[0] != "fire") {
+				if (n >= zombies.Count) {
+					Console.WriteLine("no zombie " + n);
+					return true;
+				}
+				player.aimTarget = w[0] == "head" ? zombies[n].GetComponentInChildren<ZombieHead>().gameObject : zombies[n].gameObject;
+			}
+			ui.OnStartFire();
+			Host.Step(1);
+			ui.OnStopFire();
+			player.aimTarget = null;
+			break;
+		case "reload": ui.OnReload(); break;
+		case "aim": ui.OnAim(); break;
+		case "switch": ui.OnSwipWeapon(); break;
+		case "grenade": Host.Click(ui.grenadeBtnObject); break;
+		case "item": Host.Click(ui.itemSlots[n].gameObject); break;
+		case "pause": ui.OnPause(); break;
+		case "continue":
+		case "exit":
+		case "buy":
+			Transform b = null;
+			if (w[0] == "continue" && ui.newZombieTypeController && ui.newZombieTypeController.gameObject.activeSelf) {
+				b = ui.newZombieTypeController.transform.Find("Continue");
+			}
+			foreach (Transform popup in ui.pauseUIParent) {
+				if (b == null) {
+					b = popup.Find(w[0] == "buy" ? "Confirm" : w[0] == "exit" ? "Exit" : popup.GetComponent<SnipUIPauseManager>() ? "Continue" : "Close");
+				}
+			}
+			if (b != null) {
+				Host.Click(b.gameObject);
+			}
+			break;
+		case "zombies":
+			for (int i = 0; i < zombies.Count; i++) {
+				Console.WriteLine(i + ": " + zombies[i].type + " hp " + zombies[i].hp + " at " + Vector3.Distance(zombies[i].transform.position, player.transform.position).ToString("F1"));
+			}
+			return true;
+		default:
+			return false;
+		}
+		Host.Step(1);
+		Console.WriteLine("HP " + player.getHp() + "  ammo " + ui.ammoLabel.text + ui.ammo2Label.text
+			+ (ui.killNumObject.activeSelf ? "  left " + ui.killNumLabel.text : "  time " + ui.missionTimeLabel.text)
+			+ "  zombies " + zombies.FindAll(z => z.isLive).Count + (ui.successSignObject.activeSelf ? "  SUCCESS" : "") + (ui.failedSignObject.activeSelf ? "  FAILED" : ""));
+		return true;
+	}
+}

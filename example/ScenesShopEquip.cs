@@ -1,0 +1,248 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+
+// The shop, Equip, weapon, Spinner and ChrisWeapon scenes: a UI root and camera, the top bar
+// ("Top"), a "Popups" parent the popups open under, the screen's controller on an object named
+// after it, and the cells and popups it instantiates as registered prefabs. Blank art.
+public static partial class Scenes {
+	static partial void RegisterShopEquip() {
+		Host.RegisterScene("shop", BuildShop);
+		Host.RegisterScene("Equip", BuildEquip);
+		Host.RegisterScene("weapon", BuildWeapon);
+		Host.RegisterScene("Spinner", BuildSpinner);
+		Host.RegisterScene("ChrisWeapon", BuildChrisWeapon);
+	}
+
+	static void BuildShop() {
+		Transform popups = SeScreen(out TopBarLogic top);
+		ShopManagerLogic shop = SeAdd<ShopManagerLogic>("ShopManagerLogic", popups.parent);
+		shop.topBar = top;
+		shop.camera = popups;
+		shop.characterBtnSprite = SeButton("Character", popups.parent, shop.gameObject, "OnCharacter").AddComponent<UISprite>();
+		shop.itemsBtnSprite = SeButton("Items", popups.parent, shop.gameObject, "OnItems").AddComponent<UISprite>();
+		shop.bankBtnSprite = SeButton("Bank", popups.parent, shop.gameObject, "OnBank").AddComponent<UISprite>();
+		shop.panel = SeAdd<UIPanel>("Panel", popups.parent);
+		shop.grid = SeAdd<UIGrid>("Grid", shop.panel.transform);
+		shop.grid.arrangement = UIGrid.Arrangement.Vertical;
+		shop.grid.cellHeight = 100;
+		shop.cnNote = SeNode("cnNote", shop.grid.transform);
+		shop.characterCell = SePrefab<ShopCharacterCell>("shop/ShopCharacterCell", c => SeButton("btn", c.transform, c.gameObject, "OnBuy")).transform;
+		shop.itemCell = SePrefab<ShopItemCell>("shop/ShopItemCell", c => SeButton("buyBtn", c.transform, c.gameObject, "OnBuy")).transform;
+		shop.bankCell = SePrefab<ShopBankItemCell>("shop/ShopBankItemCell", c => SeButton("Buy", c.transform, c.gameObject, "OnBuy")).transform;
+		shop.shopCharacterBuyConfirm = SeConfirm<ShopCharacterBuyConfirm>("shop/ShopCharacterBuyConfirm");
+		shop.shopItemBuyConfirm = SeConfirm<ShopItemBuyConfirm>("shop/ShopItemBuyConfirm");
+		shop.shopBankBuyConfirm = SeConfirm<ShopBankBuyConfirm>("shop/ShopBankBuyConfirm");
+		shop.luckOfMoneyGameObject = SeLuckOfMoney();
+		FirstPurchaseBonusController bonus = SeAdd<FirstPurchaseBonusController>("FirstPurchaseBonus", popups);
+		SeButton("Close", bonus.transform, bonus.gameObject, "OnClose");
+		bonus.gameObject.SetActive(false);
+		shop.firstPurchaseBonusObject = bonus.gameObject;
+		// Unity tells a freshly loaded scene's objects OnLevelWasLoaded before their Start; the
+		// engine stand-in does not send it, so the builder does (a second one would be a no-op).
+		shop.gameObject.SendMessage("OnLevelWasLoaded", SendMessageOptions.DontRequireReceiver);
+	}
+
+	static void BuildEquip() {
+		Transform popups = SeScreen(out TopBarLogic top);
+		EquipManagerLogic equip = SeAdd<EquipManagerLogic>("EquipManagerLogic", popups.parent);
+		equip.topBar = top;
+		equip.camera = popups;
+		equip.slotFrames = SeNode("Slots", popups.parent).transform;
+		int itemSlots = GameSetting.GetInstance().playerConfiguration.itemSlots.Length;
+		string[] names = { "mainWeaponSlot", "secondWeaponSlot", "grenadeSlot", "bulletProofSlot", "gloveSlot", "goldenClipSlot", "goldenBulletSlot" };
+		for (int i = 0; i < names.Length + itemSlots; i++) {
+			EquipItemFrame frame = SeAdd<EquipItemFrame>(i < names.Length ? names[i] : "itemSlot" + (i - names.Length), equip.slotFrames);
+			frame.manager = equip;
+			SeAdd<UISprite>("icon", frame.transform);
+			SeFill(SeAdd<EuiqpItemNumController>("num", frame.transform));
+			SeNode("lock", frame.transform);
+		}
+		equip.forceSign = SeAdd<UISprite>("ForceSign", popups.parent).transform;
+		equip.grid = SeAdd<UIGrid>("Grid", SeAdd<UIPanel>("Panel", popups.parent).transform);
+		equip.grid.arrangement = UIGrid.Arrangement.Vertical;
+		equip.grid.cellHeight = 100;
+		equip.weaponCell = SePrefab<EquipTableWeaponCell>("Equip/EquipTableWeaponCell", c => {
+			c.rightBtn = SeButton("rightBtn", c.transform, c.gameObject, "OnEquipOrBuy");
+			c.compareBtn = SeButton("compareBtn", c.transform, c.gameObject, "OnShowCompare");
+			SeButton("weaponView", c.transform, c.gameObject, "OnIntoWeaponView");
+		}).transform;
+		equip.itemCell = SePrefab<EquipTableItemCell>("Equip/EquipTableItemCell", c => {
+			c.equipBtnObject = SeButton("equipBtn", c.transform, c.gameObject, "OnEquip");
+			SeAdd<UISprite>("sprite", c.equipBtnObject.transform);
+			SeButton("buyBtn", c.transform, c.gameObject, "OnBuy");
+		}).transform;
+		equip.characterCell = SePrefab<EquipCharacterCell>("Equip/EquipCharacterCell", c => {
+			GameObject btn = SeButton("btn", c.transform, c.gameObject, "OnBuyOrEquip");
+			btn.AddComponent<UIButtonPressState>();
+			c.btnSprite = SeAdd<UISprite>("btnSprite", btn.transform);
+		}).transform;
+		equip.buyConfirm = SeConfirm<BuyConfirmLogic>("Equip/BuyConfirm", "OnBuy");
+		equip.weaponCompare = SeConfirm<EquipWeaponCompareManager>("Equip/WeaponCompare", null);
+		equip.shopCharacterBuyConfirm = SeConfirm<ShopCharacterBuyConfirm>("Equip/ShopCharacterBuyConfirm");
+		equip.shopItemBuyConfirm = SeConfirm<ShopItemBuyConfirm>("Equip/ShopItemBuyConfirm");
+		equip.luckOfMoneyGameObject = SeLuckOfMoney();
+	}
+
+	static void BuildWeapon() {
+		Transform popups = SeScreen(out TopBarLogic top);
+		WeaponManagerLogic weapon = SeAdd<WeaponManagerLogic>("WeaponManagerLogic", popups.parent);
+		weapon.topBar = top;
+		weapon.camera = popups;
+		weapon.buyBtn = SeButton("buyBtn", weapon.transform, weapon.gameObject, "OnBuy");
+		weapon.ammoBtn = SeButton("ammoBtn", weapon.transform, weapon.gameObject, "OnBuyAmmo");
+		weapon.equipBtn = SeButton("equipBtn", weapon.transform, weapon.gameObject, "OnEquip");
+		SeButton("Next", weapon.transform, weapon.gameObject, "OnNext");
+		SeButton("Previous", weapon.transform, weapon.gameObject, "OnPrevious");
+		weapon.unlockRightSlot = SeNode("UnlockRightSlot", popups);
+		SeButton("Confirm", weapon.unlockRightSlot.transform, weapon.gameObject, "OnUnlockRightWeaponSlot");
+		SeButton("Close", weapon.unlockRightSlot.transform, weapon.gameObject, "OnCloseUnlockRightWeaponSlot");
+		weapon.unlockRightSlotPriceLabel = SeAdd<UILabel>("price", weapon.unlockRightSlot.transform);
+		weapon.unlockRightSlot.SetActive(false);
+		SeFill(weapon);
+		weapon.chooseEquipIndex = SePrefab<ChooseEquipIndexController>("weapon/ChooseEquipIndex", c => {
+			SeButton("Left", c.transform, c.gameObject, "OnSelectLeft");
+			SeButton("Right", c.transform, c.gameObject, "OnSelectRight");
+			SeButton("Close", c.transform, c.gameObject, "OnClose");
+		}).transform;
+		weapon.luckOfMoneyGameObject = SeLuckOfMoney();
+	}
+
+	static void BuildSpinner() {
+		Transform popups = SeScreen(out TopBarLogic top);
+		SpinnerManager spinner = SeAdd<SpinnerManager>("SpinnerManager", popups.parent);
+		spinner.topBar = top;
+		spinner.camera = popups;
+		spinner.uicamera = popups.parent.gameObject.AddComponent<UIInputSwitch>();
+		spinner.uicamera.uiCamera = popups.parent.GetComponent<UICamera>();
+		spinner.slots = new SpinnerSlot[9];
+		for (int i = 0; i < spinner.slots.Length; i++) {
+			spinner.slots[i] = SeFill(SeAdd<SpinnerSlot>("Slot" + i, spinner.transform));
+		}
+		SeButton("GetAll", spinner.transform, spinner.gameObject, "OnGetAll");
+		SeFill(spinner);
+		spinner.oneKeyAllPopup = SePrefab<OneKeyAllPopupViewController>("Spinner/OneKeyAllPopup", c => {
+			c.p1 = SeAdd<UIGridMid>("p1", c.transform).transform;
+			c.p2 = SeAdd<UIGridMid>("p2", c.transform).transform;
+			c.itemsObject = new GameObject[9];
+			for (int i = 0; i < c.itemsObject.Length; i++) {
+				c.itemsObject[i] = SeFill(SeAdd<SpinnerSlot>("Slot" + i, i < 5 ? c.p1 : c.p2)).gameObject;
+			}
+			SeButton("Confirm", c.transform, c.gameObject, "OnConfirm");
+			SeButton("Close", c.transform, c.gameObject, "OnClose");
+		}).transform;
+		spinner.luckOfMoneyGameObject = SeLuckOfMoney();
+	}
+
+	static void BuildChrisWeapon() {
+		Transform popups = SeScreen(out TopBarLogic top);
+		ChrisShopViewController chris = SeAdd<ChrisShopViewController>("ChrisShopViewController", popups.parent);
+		chris.topBar = top;
+		SeFill(chris);
+		// The boxes and the gift weapon popup wait closed under Popups.
+		ChrisGiftBoxViewController gift = SeBox<ChrisGiftBoxViewController>("ChrisGiftBox", popups);
+		gift.chrisShopViewController = chris;
+		gift.itemObject = SeBoxItem(gift.transform);
+		ChrisItemBoxViewController item = SeBox<ChrisItemBoxViewController>("ChrisItemBox", popups);
+		item.chrisShopViewController = chris;
+		item.itemObject = SeBoxItem(item.transform);
+		ChrisScoreGiftBoxViewController1 score = SeBox<ChrisScoreGiftBoxViewController1>("ChrisScoreGiftBox", popups);
+		score.itemObject = SeBoxItem(score.transform);
+		ChrisShopGiftWeapon weapon = SeBox<ChrisShopGiftWeapon>("ChrisShopGiftWeapon", popups);
+		SeButton("Buy", weapon.transform, weapon.gameObject, "OnBuy");
+		SeFill(weapon);
+	}
+
+	// UI root, camera, top bar with a back button, and the Popups parent (under the camera).
+	static Transform SeScreen(out TopBarLogic top) {
+		GameObject root = SeNode("UI Root", null);
+		root.AddComponent<UIRoot>();
+		GameObject camera = SeNode("Camera", root.transform);
+		camera.AddComponent<UICamera>();
+		top = SeAdd<TopBarLogic>("Top", camera.transform);
+		top.backBtn = SeButton("Back", top.transform, top.gameObject, "OnBack");
+		SeFill(top).loadingObject.SetActive(false);
+		Transform popups = SeNode("Popups", camera.transform).transform;
+		top.popupParents = new[] { popups };
+		return popups;
+	}
+
+	// A popup prefab with its confirm (unless null) and close buttons; the object it reports to is
+	// set when it opens.
+	static Transform SeConfirm<T>(string path, string confirm = "OnConfirm") where T : MonoBehaviour {
+		return SePrefab<T>(path, c => {
+			if (confirm != null) SeButton("Confirm", c.transform, c.gameObject, confirm);
+			SeButton("Close", c.transform, c.gameObject, "OnClose");
+		}, "updateGameObject", "pushNotificationObject").transform;
+	}
+
+	static GameObject SeLuckOfMoney() {
+		return SeConfirm<LuckOfMoneyController>("ShopEquip/LuckOfMoney").gameObject;
+	}
+
+	static T SeBox<T>(string name, Transform popups) where T : MonoBehaviour {
+		T box = SeAdd<T>(name, popups);
+		SeButton("Close", box.transform, box.gameObject, "OnClose");
+		box.gameObject.SetActive(false);
+		return box;
+	}
+
+	// The hidden row a box clones for each thing it shows.
+	static GameObject SeBoxItem(Transform box) {
+		GameObject item = SeFill(SeAdd<ChrisGiftResourceItem>("Item", SeNode("Items", box).transform)).gameObject;
+		item.SetActive(false);
+		return item;
+	}
+
+	// A prefab with component T on its root, its extra parts, then its widget fields filled.
+	static T SePrefab<T>(string path, Action<T> parts, params string[] skip) where T : MonoBehaviour {
+		T c = SeAdd<T>(typeof(T).Name, null);
+		parts(c);
+		SeFill(c, false, skip);
+		Host.RegisterPrefab(path, c.gameObject);
+		return c;
+	}
+
+	static GameObject SeNode(string name, Transform parent) {
+		GameObject go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent;
+		return go;
+	}
+
+	static T SeAdd<T>(string name, Transform parent) where T : Component {
+		return SeNode(name, parent).AddComponent<T>();
+	}
+
+	// A tappable child: a tap sends functionName to target.
+	static GameObject SeButton(string name, Transform parent, GameObject target, string functionName) {
+		UIButtonMessage message = SeAdd<UIButtonMessage>(name, parent);
+		message.target = target;
+		message.functionName = functionName;
+		return message.gameObject;
+	}
+
+	static readonly Type[] SeWidgets = {
+		typeof(UILabel), typeof(UISprite), typeof(WeaponUIProgress), typeof(UIWeaponStarController), typeof(UICalcExpression),
+	};
+
+	// Gives every unset widget field of c (labels, sprites, bars, stars, plain objects; the parts of
+	// those too) a blank child named after the field.
+	static T SeFill<T>(T c, bool inner = false, params string[] skip) where T : Component {
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)) {
+			if (f.GetValue(c) != null || Array.IndexOf(skip, f.Name) >= 0) continue;
+			Type t = f.FieldType;
+			if (t == typeof(GameObject)) {
+				f.SetValue(c, SeNode(f.Name, c.transform));
+			} else if (inner && t == typeof(Transform)) {
+				f.SetValue(c, SeNode(f.Name, c.transform).transform);
+			} else if (Array.IndexOf(SeWidgets, t) >= 0) {
+				f.SetValue(c, SeFill(SeNode(f.Name, c.transform).AddComponent(t), true));
+			} else if (t.IsArray && Array.IndexOf(SeWidgets, t.GetElementType()) >= 0) {
+				Array a = Array.CreateInstance(t.GetElementType(), 6);
+				for (int i = 0; i < a.Length; i++) a.SetValue(SeNode(f.Name + i, c.transform).AddComponent(t.GetElementType()), i);
+				f.SetValue(c, a);
+			}
+		}
+		return c;
+	}
+}

@@ -1,0 +1,68 @@
+// Stand-in for NGUI's layout parts (UIRoot, UIGrid, SpringPanel).
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UIRoot : MonoBehaviour {
+	// The UI is laid out for this height in virtual units whatever the screen's pixel height.
+	public int manualHeight = 640;
+
+	public int activeHeight {
+		get { return manualHeight > 0 ? manualHeight : Screen.height; }
+	}
+
+	// The screen width in the same virtual units (the height scaled by the screen's aspect).
+	public float GetFixedWidth() {
+		return activeHeight * (float)Screen.width / Screen.height;
+	}
+
+	// A world position in this root's units: relative to the root, undoing the root's scale.
+	public Vector3 GetFixedPosition(Vector3 world) {
+		Vector3 d = world - transform.position;
+		Vector3 s = transform.localScale;
+		return new Vector3(Div(d.x, s.x), Div(d.y, s.y), Div(d.z, s.z));
+	}
+
+	// The inverse of GetFixedPosition.
+	public Vector3 GetOriginalPosition(Vector3 fixedPos) {
+		Vector3 s = transform.localScale;
+		return transform.position + new Vector3(fixedPos.x * s.x, fixedPos.y * s.y, fixedPos.z * s.z);
+	}
+
+	static float Div(float a, float b) {
+		return b == 0f ? a : a / b;
+	}
+}
+
+public class UIGrid : MonoBehaviour {
+	public enum Arrangement { Horizontal, Vertical }
+
+	public Arrangement arrangement = Arrangement.Horizontal;
+	// Cells per row (horizontal) or per column (vertical); 0 puts all cells in one line.
+	public int maxPerLine;
+	public float cellWidth = 200f;
+	public float cellHeight = 200f;
+	public bool sorted;
+
+	// Places the active children on the grid, from the grid's origin rightwards and downwards.
+	public void Reposition() {
+		List<Transform> cells = new List<Transform>();
+		for (int i = 0; i < transform.childCount; i++) {
+			Transform t = transform.GetChild(i);
+			if (t.gameObject.activeSelf) cells.Add(t);
+		}
+		if (sorted) cells.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
+		for (int i = 0; i < cells.Count; i++) {
+			int line = maxPerLine > 0 ? i / maxPerLine : 0;
+			int place = maxPerLine > 0 ? i % maxPerLine : i;
+			int col = arrangement == Arrangement.Horizontal ? place : line;
+			int row = arrangement == Arrangement.Horizontal ? line : place;
+			float z = cells[i].localPosition.z;
+			cells[i].localPosition = new Vector3(col * cellWidth, -row * cellHeight, z);
+		}
+	}
+}
+
+// Springs a panel towards a target position; nothing in the project starts one, the callers only
+// switch it off.
+public class SpringPanel : MonoBehaviour {
+}
