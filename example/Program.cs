@@ -9,7 +9,8 @@ using UnityEngine;
 // prints what the screen shows; typed commands stand in for taps and keys.
 public static class Program {
 	const string Help = "commands: <Function> [number] (a button's function, e.g. OnShop, OnShowMissionInfo 3, OnClose),"
-		+ " show <object> (opens a hidden panel, e.g. PanelSettingController), back (Escape key), step N, quit";
+		+ " show <object> (opens a hidden panel, e.g. PanelSettingController), back (Escape key), step N, quit;"
+		+ " in a mission: fire, head N, body N, zombies, reload, aim, switch, grenade, item N, pause, continue, exit, buy";
 
 	public static void Main() {
 		Scenes.RegisterAll();
@@ -24,9 +25,9 @@ public static class Program {
 			string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0) continue;
 			if (words[0] == "quit") break;
-			int number;
+			if (Scenes.MissionCommand(line)) continue;
+			int number = 0;
 			bool hasNumber = words.Length > 1 && int.TryParse(words[1], out number);
-			int.TryParse(words.Length > 1 ? words[1] : "", out number);
 			if (words[0] == "back") {
 				Host.PressKey(KeyCode.Escape);
 			} else if (words[0] == "show" && words.Length > 1) {

@@ -38,9 +38,6 @@ public static partial class Scenes {
 		SeButton("Close", bonus.transform, bonus.gameObject, "OnClose");
 		bonus.gameObject.SetActive(false);
 		shop.firstPurchaseBonusObject = bonus.gameObject;
-		// Unity tells a freshly loaded scene's objects OnLevelWasLoaded before their Start; the
-		// engine stand-in does not send it, so the builder does (a second one would be a no-op).
-		shop.gameObject.SendMessage("OnLevelWasLoaded", SendMessageOptions.DontRequireReceiver);
 	}
 
 	static void BuildEquip() {

@@ -47,10 +47,9 @@ public class LevelController {
 	}
 
 	// As loadLevelWithLoadingScen, leaving nothing of the mission behind: every object goes,
-	// also those kept across loads (DontDestroyOnLoad), and the way back is forgotten. The
-	// engine offers no list of objects, so the host's list is used.
+	// also those kept across loads (DontDestroyOnLoad), and the way back is forgotten.
 	public void loadLevelWithClearAndLoadingScen(string name) {
-		foreach (GameObject go in new List<GameObject>(Host.Objects)) {
+		foreach (GameObject go in Object.FindObjectsOfType(typeof(GameObject))) {
 			if (go.transform.parent == null) {
 				Object.Destroy(go);
 			}

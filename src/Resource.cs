@@ -1,10 +1,7 @@
 // Gold and cash amounts: the player's money, prices and rewards.
-public class Resource {
+public struct Resource {
 	public int gold;
 	public int cash;
-
-	public Resource() {
-	}
 
 	public Resource(int gold, int cash) {
 		this.gold = gold;

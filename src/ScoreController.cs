@@ -252,6 +252,8 @@ public class ScoreController : MonoBehaviour
 		{
 			missionResource.gold=m.mission.gold;
 		}
+		//Just Show
+		Debug.Log("missionResouce:"+missionResource.gold+"head:"+headshotAddResource.gold+" zombieKillAddResource:"+zombieKillAddResource.gold);
 		if(m.isSuccess)
 		{
 			GameSetting.GetInstance().completeMission(m.mission);
@@ -259,8 +261,6 @@ public class ScoreController : MonoBehaviour
 			
 		zombieKillAddResource=m.resource;
 		headshotAddResource=new Resource(0,m.headshotCash);
-		//Just Show
-		Debug.Log("missionResouce:"+missionResource.gold+"head:"+headshotAddResource.gold+" zombieKillAddResource:"+zombieKillAddResource.gold);
 		// Each DataEye gain reports a running balance that stacks the earlier gains onto the
 		// current resource, so these calls must stay in this order.
 		DCCoin.gain("zombieKillAddResource","gold",zombieKillAddResource.gold,GameSetting.GetInstance().playerConfiguration.resource.gold+zombieKillAddResource.gold);

@@ -37,14 +37,7 @@ public class SpinnerManager : MonoBehaviour {
 		itemList.Clear();
 		PlayerConfiguration pc = GameSetting.GetInstance().playerConfiguration;
 		if (pc.spinnerItemList != null) {
-			foreach (object o in pc.spinnerItemList) {
-				// Read back from a save, LitJson gives blank objects for the untyped list: a new
-				// wheel is built then.
-				SpinnerItem item = o as SpinnerItem;
-				if (item != null) {
-					itemList.Add(item);
-				}
-			}
+			itemList.AddRange(pc.spinnerItemList);
 		}
 		if (itemList.Count == 0 || itemList.TrueForAll(i => i.hasReceived)) {
 			itemList.Clear();

@@ -52,6 +52,7 @@ public class StoryController : MonoBehaviour {
 	void begin() {
 		isStarted = true;
 		snipUIManager.setStoryType(storyType, enemyType);
+		// The item slots again, now that they know the enemy type (no health packs in protect stories).
 		snipUIManager.updateData();
 		if (storyType == SFSM_Sniper_Zombie.StoryType.KILL) {
 			snipUIManager.OnUpdateKillNum(0, killGoal);

@@ -142,6 +142,8 @@ namespace UnityEngine {
 				if (!g.destroyed && g.transform.parent is null && !g.prefab && !g.keep) Kill(g);
 			Application.loadedLevelName = name;
 			scenes[name]();
+			foreach (GameObject g in objects.ToArray())
+				if (!g.destroyed && !g.prefab && g.activeInHierarchy) g.SendMessage("OnLevelWasLoaded", SendMessageOptions.DontRequireReceiver);
 		}
 
 		internal static void Activate(GameObject go, bool on) {

@@ -25,6 +25,8 @@ namespace UnityEngine {
 		public static void Destroy(Object obj) => Destroy(obj, 0);
 		public static void Destroy(Object obj, float t) { if (obj) Host.doomed.Add((obj, Host.clock + t)); }
 		public static void DestroyImmediate(Object obj) => Host.Kill(obj);
+		// The loaded scenes' active game objects (only GameObject is asked for).
+		public static Object[] FindObjectsOfType(System.Type type) => Host.objects.FindAll(g => g.activeInHierarchy && !g.IsPrefab).ToArray();
 		public static void DontDestroyOnLoad(Object obj) {
 			GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
 			if (go) go.transform.root.gameObject.keep = true;
