@@ -229,14 +229,14 @@ public class EquipManagerLogic : MonoBehaviour {
 	}
 
 	public void OnBuyCharacter(WeaponConfiguration.ShopItem item) {
-		ShopCharacterBuyConfirm confirm = openPopup(shopCharacterBuyConfirm, -15).GetComponent<ShopCharacterBuyConfirm>();
+		ShopCharacterBuyConfirm confirm = PopupOpener.Open(shopCharacterBuyConfirm, camera, -15).GetComponent<ShopCharacterBuyConfirm>();
 		confirm.item = item;
 		confirm.updateGameObject = gameObject;
 		confirm.updateData();
 	}
 
 	public void OnBuyItems(WeaponConfiguration.ShopItem item) {
-		ShopItemBuyConfirm confirm = openPopup(shopItemBuyConfirm, -15).GetComponent<ShopItemBuyConfirm>();
+		ShopItemBuyConfirm confirm = PopupOpener.Open(shopItemBuyConfirm, camera, -15).GetComponent<ShopItemBuyConfirm>();
 		confirm.item = item;
 		confirm.updateGameObject = gameObject;
 		confirm.updateData();
@@ -249,7 +249,7 @@ public class EquipManagerLogic : MonoBehaviour {
 	}
 
 	public void showBuyConfirm(UserWeapon w) {
-		BuyConfirmLogic confirm = openPopup(buyConfirm, -15).GetComponent<BuyConfirmLogic>();
+		BuyConfirmLogic confirm = PopupOpener.Open(buyConfirm, camera, -15).GetComponent<BuyConfirmLogic>();
 		confirm.equipManagerLogic = this;
 		confirm.setWeaponInfo(w);
 	}
@@ -258,24 +258,13 @@ public class EquipManagerLogic : MonoBehaviour {
 	/// Compares the weapon in the focused slot (left) with w (right).
 	/// </summary>
 	public void ShowCompare(UserWeapon w) {
-		EquipWeaponCompareManager compare = openPopup(weaponCompare, -15).GetComponent<EquipWeaponCompareManager>();
+		EquipWeaponCompareManager compare = PopupOpener.Open(weaponCompare, camera, -15).GetComponent<EquipWeaponCompareManager>();
 		compare.leftWeapon = lastForceSlotName == "secondWeaponSlot" ? GameSetting.GetInstance().secondWeapon : GameSetting.GetInstance().mainWeapon;
 		compare.rightWeapon = w;
 		compare.UpdateData();
 	}
 
 	public void ShowLuckOfMoney(Resource r) {
-		LuckOfMoneyController luck = openPopup(luckOfMoneyGameObject.transform, -13).GetComponent<LuckOfMoneyController>();
-		luck.pushNotificationObject = gameObject;
-		luck.resource = r;
-		luck.updateData();
-	}
-
-	private Transform openPopup(Transform prefab, float z) {
-		Transform clone = Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity) as Transform;
-		clone.parent = camera;
-		clone.localScale = new Vector3(1, 1, 1);
-		clone.localPosition = new Vector3(0, 0, z);
-		return clone;
+		PopupOpener.ShowLuckOfMoney(luckOfMoneyGameObject, camera, gameObject, r);
 	}
 }

@@ -113,7 +113,7 @@ public class SpinnerManager : MonoBehaviour {
 
 	// Offers every prize left for gold (OneKeyAllPopupViewController).
 	public void OnGetAll() {
-		Transform clone = openPopup(oneKeyAllPopup, -15);
+		Transform clone = PopupOpener.Open(oneKeyAllPopup, camera, -15);
 		OneKeyAllPopupViewController popup = clone.GetComponent<OneKeyAllPopupViewController>();
 		popup.spinnerManager = this;
 		popup.gold = getAllGold();
@@ -121,18 +121,7 @@ public class SpinnerManager : MonoBehaviour {
 	}
 
 	public void ShowLuckOfMoney(Resource r) {
-		LuckOfMoneyController luck = openPopup(luckOfMoneyGameObject.transform, -13).GetComponent<LuckOfMoneyController>();
-		luck.pushNotificationObject = gameObject;
-		luck.resource = r;
-		luck.updateData();
-	}
-
-	private Transform openPopup(Transform prefab, float z) {
-		Transform clone = Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity) as Transform;
-		clone.parent = camera;
-		clone.localScale = new Vector3(1, 1, 1);
-		clone.localPosition = new Vector3(0, 0, z);
-		return clone;
+		PopupOpener.ShowLuckOfMoney(luckOfMoneyGameObject, camera, gameObject, r);
 	}
 
 	/// <summary>

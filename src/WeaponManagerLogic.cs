@@ -115,7 +115,7 @@ public class WeaponManagerLogic : MonoBehaviour {
 
 	// Asks which slot, left or right, the weapon goes in.
 	public void OnEquip() {
-		ChooseEquipIndexController choose = openPopup(chooseEquipIndex, -15).GetComponent<ChooseEquipIndexController>();
+		ChooseEquipIndexController choose = PopupOpener.Open(chooseEquipIndex, camera, -15).GetComponent<ChooseEquipIndexController>();
 		choose.weaponManagerLogic = this;
 		choose.weapon = weapon;
 		choose.updateData();
@@ -147,17 +147,6 @@ public class WeaponManagerLogic : MonoBehaviour {
 	}
 
 	public void ShowLuckOfMoney(Resource r) {
-		LuckOfMoneyController luck = openPopup(luckOfMoneyGameObject.transform, -13).GetComponent<LuckOfMoneyController>();
-		luck.pushNotificationObject = gameObject;
-		luck.resource = r;
-		luck.updateData();
-	}
-
-	private Transform openPopup(Transform prefab, float z) {
-		Transform clone = Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity) as Transform;
-		clone.parent = camera;
-		clone.localScale = new Vector3(1, 1, 1);
-		clone.localPosition = new Vector3(0, 0, z);
-		return clone;
+		PopupOpener.ShowLuckOfMoney(luckOfMoneyGameObject, camera, gameObject, r);
 	}
 }

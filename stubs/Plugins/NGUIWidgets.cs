@@ -11,7 +11,7 @@ public class UIWidget : MonoBehaviour {
 }
 
 public class UIFont : MonoBehaviour {
-	public enum SymbolStyle { None, Uncolored, Colored }
+	public enum SymbolStyle { None, Uncolored }
 }
 
 public class UILabel : UIWidget {

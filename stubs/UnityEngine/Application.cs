@@ -15,7 +15,6 @@ namespace UnityEngine {
 
 	public sealed class AsyncOperation : YieldInstruction {
 		public float progress { get; internal set; }
-		public bool isDone { get; internal set; }
 		public bool allowSceneActivation { get; set; } = true;
 	}
 }

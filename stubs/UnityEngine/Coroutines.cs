@@ -1,4 +1,4 @@
-// Stand-in for Unity's coroutine types: Coroutine, WaitForSeconds, WaitForEndOfFrame, YieldInstruction.
+// Stand-in for Unity's coroutine types: Coroutine, WaitForSeconds, YieldInstruction.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -10,20 +10,16 @@ namespace UnityEngine {
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-
 	public sealed class Coroutine : YieldInstruction {
 		internal MonoBehaviour owner;
-		internal string method;
-		internal IEnumerator root;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal double until;
 		internal int frame;
 		internal bool done;
 
-		internal bool Due(bool endOfFrame) {
-			if (done || endOfFrame != wait is WaitForEndOfFrame || Time.frameCount < frame) return false;
+		internal bool Due() {
+			if (done || Time.frameCount < frame) return false;
 			return wait switch {
 				WaitForSeconds _ => Host.clock + 1e-6 >= until,
 				Coroutine c => c.done,
@@ -41,7 +37,7 @@ namespace UnityEngine {
 				if (!more) { stack.Pop(); continue; }
 				wait = e.Current;
 				if (wait is IEnumerator inner) { stack.Push(inner); continue; }
-				frame = Time.frameCount + (wait is WaitForEndOfFrame && !Host.endOfFrame ? 0 : 1);
+				frame = Time.frameCount + 1;
 				if (wait is WaitForSeconds w) until = Host.clock + w.seconds;
 				return;
 			}

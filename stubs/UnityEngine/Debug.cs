@@ -2,7 +2,6 @@
 namespace UnityEngine {
 	public static class Debug {
 		public static void Log(object message) => Host.Write(message);
-		public static void LogWarning(object message) => Host.Write(message);
 		public static void LogError(object message) => Host.Write(message);
 	}
 }

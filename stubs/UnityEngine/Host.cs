@@ -20,7 +20,6 @@ namespace UnityEngine {
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		internal static double clock, real;
-		internal static bool endOfFrame;
 		static bool inStep;
 		internal static string pendingScene;
 		static AsyncOperation pendingOp;
@@ -74,7 +73,7 @@ namespace UnityEngine {
 			for (int i = 0; i < frames; i++) Frame();
 		}
 
-		// One frame: Start, Update, coroutines, LateUpdate, end-of-frame coroutines, destroys, scene loads.
+		// One frame: Start, Update, coroutines, LateUpdate, destroys, scene loads.
 		static void Frame() {
 			inStep = true;
 			Time.frameCount++;
@@ -88,11 +87,8 @@ namespace UnityEngine {
 					Call(b, "Start");
 				}
 			foreach (MonoBehaviour b in live) if (Ready(b) && b.started) Call(b, "Update");
-			Resume(false);
+			Resume();
 			foreach (MonoBehaviour b in live) if (Ready(b) && b.started) Call(b, "LateUpdate");
-			endOfFrame = true;
-			Resume(true);
-			endOfFrame = false;
 			foreach (var d in doomed.ToArray())
 				if (d.at <= clock + 1e-6) {
 					doomed.Remove(d);
@@ -107,10 +103,7 @@ namespace UnityEngine {
 					pendingScene = null;
 					pendingOp = null;
 					Load(name);
-					if (op != null) {
-						op.progress = 1;
-						op.isDone = true;
-					}
+					if (op != null) op.progress = 1;
 				}
 			}
 			Input.now.Clear();
@@ -119,8 +112,8 @@ namespace UnityEngine {
 
 		static bool Ready(MonoBehaviour b) => !b.destroyed && b.on && b.born < Time.frameCount && b.go.activeInHierarchy && !b.go.IsPrefab;
 
-		static void Resume(bool atEnd) {
-			foreach (Coroutine c in routines.ToArray()) if (c.Due(atEnd)) c.Advance();
+		static void Resume() {
+			foreach (Coroutine c in routines.ToArray()) if (c.Due()) c.Advance();
 			routines.RemoveAll(c => c.done);
 		}
 
@@ -188,12 +181,12 @@ namespace UnityEngine {
 			c.destroyed = true;
 		}
 
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string method) {
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine) {
 			if (!owner.go.activeInHierarchy) {
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var c = new Coroutine { owner = owner, method = method, root = routine };
+			var c = new Coroutine { owner = owner };
 			c.stack.Push(routine);
 			routines.Add(c);
 			c.Advance();
@@ -232,7 +225,7 @@ namespace UnityEngine {
 		}
 		// Unity starts an IEnumerator method called by the engine (Start, messages) as a coroutine.
 		internal static void Call(MonoBehaviour mb, MethodInfo m, object value) {
-			if (Invoke(mb, m, value) is IEnumerator e) Start(mb, e, m.Name);
+			if (Invoke(mb, m, value) is IEnumerator e) Start(mb, e);
 		}
 		internal static void Call(MonoBehaviour mb, string name) {
 			if (Find(mb.GetType(), name, null) is MethodInfo m) Call(mb, m, null);

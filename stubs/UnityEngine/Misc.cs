@@ -73,12 +73,6 @@ namespace UnityEngine {
 	public sealed class ExecuteInEditMode : Attribute { }
 	public sealed class HideInInspector : Attribute { }
 	public sealed class SerializeField : Attribute { }
-	public sealed class AddComponentMenu : Attribute {
-		public AddComponentMenu(string menuName) { }
-	}
-	public sealed class RangeAttribute : Attribute {
-		public RangeAttribute(float min, float max) { }
-	}
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute {
 		internal readonly Type type;

@@ -13,27 +13,27 @@ namespace UnityEngine {
 
 		internal Transform() { }
 
-		public Transform parent { get => up; set => SetParent(value, true); }
+		// A new parent keeps the world position, rotation and scale.
+		public Transform parent {
+			get => up;
+			set {
+				Vector3 pos = position, scale = lossyScale;
+				Quaternion rot = rotation;
+				bool was = gameObject.activeInHierarchy;
+				Attach(value);
+				position = pos;
+				rotation = rot;
+				Vector3 ps = up is null ? Vector3.one : up.lossyScale;
+				localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+				if (was != gameObject.activeInHierarchy) Host.Activate(gameObject, !was);
+			}
+		}
 		public Transform root => up is null ? this : up.root;
 		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
 		public int GetChildCount() => children.Count;
 		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
-		public void SetParent(Transform p) => SetParent(p, true);
-		public void SetParent(Transform p, bool worldPositionStays) {
-			Vector3 pos = position, scale = lossyScale;
-			Quaternion rot = rotation;
-			bool was = gameObject.activeInHierarchy;
-			Attach(p);
-			if (worldPositionStays) {
-				position = pos;
-				rotation = rot;
-				Vector3 ps = up is null ? Vector3.one : up.lossyScale;
-				localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
-			}
-			if (was != gameObject.activeInHierarchy) Host.Activate(gameObject, !was);
-		}
 		internal void Attach(Transform p) {
 			up?.children.Remove(this);
 			up = p;
@@ -51,10 +51,6 @@ namespace UnityEngine {
 		}
 		public Vector3 lossyScale => up is null ? localScale : Vector3.Scale(up.lossyScale, localScale);
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-
-		public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
-		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 
 		public Vector3 TransformPoint(Vector3 p) {
 			Vector3 v = localPosition + localRotation * Vector3.Scale(localScale, p);
