@@ -37,6 +37,14 @@ public static partial class Scenes {
 		return go;
 	}
 
+	// An on/off switch that tells target's function its new state.
+	static SnipUISwitcher Switch(string name, Component target, string function) {
+		SnipUISwitcher s = Widget<SnipUISwitcher>(name, target.transform);
+		s.target = target.gameObject;
+		s.functionName = function;
+		return s;
+	}
+
 	// A template kept out of the scene (Resources path), made once and reused by later builds.
 	static GameObject Prefab(string path, Func<GameObject> make) {
 		GameObject p = Resources.Load(path, typeof(GameObject)) as GameObject;
@@ -224,6 +232,10 @@ public static partial class Scenes {
 			GameObject pause = Widget<SnipUIPauseManager>("PauseUI", null).gameObject;
 			Button("Continue", pause.transform, pause, "OnContinue");
 			Button("Exit", pause.transform, pause, "OnExit");
+			SnipUIPauseManager manager = pause.GetComponent<SnipUIPauseManager>();
+			manager.musicSwitch = Switch("Music", manager, "OnUpdateMusic");
+			manager.soundSwitch = Switch("Sound", manager, "OnUpdateSound");
+			manager.leftHandAimSwitch = Switch("LeftHandAim", manager, "OnUpdateLeftHandAim");
 			return pause;
 		}).transform;
 		ui.originalItemBuyConfirm = Prefab("Mission/ItemBuyConfirm", ItemBuyConfirm);

@@ -18,7 +18,7 @@ public static class CountdownTimer {
 	static float startTime;
 
 	static void check() {
-		if (session != GameSetting.GetInstance() || Time.realtimeSinceStartup < startTime) {
+		if (session != GameSetting.GetInstance()) {
 			session = GameSetting.GetInstance();
 			step = 0;
 			startTime = Time.realtimeSinceStartup;

@@ -154,6 +154,27 @@ public class MissionTests {
 	}
 
 	[Fact]
+	public void PauseSwitchesSaveSettingsAndMoveTheButtons() {
+		Start(2);
+		Transform aim = GameObject.Find("Aim").transform;
+		Assert.NotEqual(197f, aim.localPosition.x);
+		Host.Click(GameObject.Find("Pause"));
+		Host.Step();
+		Assert.Equal(SnipUISwitcher.MODE.on, GameObject.Find("PauseUI_C/Sound").GetComponent<SnipUISwitcher>().mode);
+		Assert.Equal(SnipUISwitcher.MODE.off, GameObject.Find("PauseUI_C/LeftHandAim").GetComponent<SnipUISwitcher>().mode);
+		Host.Click(GameObject.Find("PauseUI_C/LeftHandAim"));
+		Host.Click(GameObject.Find("PauseUI_C/Sound"));
+		Host.Click(GameObject.Find("PauseUI_C/Music"));
+		Host.Step();
+		Assert.Equal(197f, aim.localPosition.x);
+		Assert.Equal(0f, NGUITools.soundVolume);
+		Assert.False(Player.musicSource.enabled);
+		World.ClearStatic(typeof(GameSetting), "mGameSetting");
+		Assert.True(Gs.playerConfiguration.isLeftHandAim);
+		Assert.False(Gs.playerConfiguration.isSoundOn || Gs.playerConfiguration.isMusicOn);
+	}
+
+	[Fact]
 	public void ItemsUseThePackAndOpenTheBuyPopupWhenOut() {
 		Start(2);
 		Host.Run(5);

@@ -15,6 +15,8 @@ public static class World {
 		DCGame.DCRecord.calls.Clear();
 		ClearStatic(typeof(GameSetting), "mGameSetting");
 		ClearStatic(typeof(LevelController), "instance");
+		LevelController.nextMission = null;
+		NGUITools.soundVolume = 1;
 		Scenes.RegisterAll();
 	}
 
