@@ -4,13 +4,8 @@ using UnityEngine;
 // the two equipped weapons with their clips, firing, reloading, switching; HP and a vest; the
 // items (the HUD sends their messages here). There is no physics: a shot lands on aimTarget (a
 // zombie's head or body, set by the host) as an "ApplyDamage" message; grenades hit the living
-// zombies within their radius. Weapon figures come from the weapon's 0..1 ratings (MaxDamage etc.).
+// zombies within their radius.
 public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironment {
-	public const float MaxDamage = 500f;
-	public const float MaxFireRate = 12f;
-	public const int MaxClip = 100;
-	public const float FastestReload = 1.5f;
-
 	public SnipUIManager snipUIManager;
 	public AudioSource headShootSource;
 	public AudioSource musicSource;
@@ -76,7 +71,7 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 	}
 
 	static int clipSize(UserWeapon w) {
-		return System.Math.Max(1, (int)System.Math.Round(w.Rammo * MaxClip));
+		return System.Math.Max(1, w.ammo);
 	}
 
 	bool hasGoldenClip {
@@ -159,10 +154,10 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 			}
 			clips[weaponIndex]--;
 		}
-		nextShotTime = Time.time + 1f / Mathf.Max(0.1f, weapon.RfireRate * MaxFireRate);
+		nextShotTime = Time.time + 1f / Mathf.Max(0.1f, weapon.fireRate);
 		updateWeaponAmmo();
 		if (aimTarget) {
-			aimTarget.SendMessage("ApplyDamage", weapon.Rdamage * MaxDamage, SendMessageOptions.DontRequireReceiver);
+			aimTarget.SendMessage("ApplyDamage", weapon.damage, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
@@ -174,7 +169,7 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 		isFiring = false;
 	}
 
-	// Loads a spare clip (a golden clip never runs out); takes 1 / (RreloadRate * FastestReload) seconds.
+	// Loads a spare clip (a golden clip never runs out); takes 1 / reloadRate seconds.
 	public void OnReload() {
 		if (weapon.isMelee || isReloading || clips[weaponIndex] >= clipSize(weapon)) {
 			return;
@@ -188,7 +183,7 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 			item.num--;
 		}
 		isReloading = true;
-		nextShotTime = Time.time + 1f / Mathf.Max(0.1f, weapon.RreloadRate * FastestReload);
+		nextShotTime = Time.time + 1f / Mathf.Max(0.1f, weapon.reloadRate);
 	}
 
 	public void OnAim() {
@@ -208,7 +203,7 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 	void updateWeapon() {
 		snipUIManager.OnChangeWeapon(weapon.name);
 		snipUIManager.OnUpdateWeapon(weapon.showName);
-		snipUIManager.OnChangeFireRate(weapon.RfireRate * MaxFireRate);
+		snipUIManager.OnChangeFireRate(weapon.fireRate);
 		updateWeaponAmmo();
 	}
 

@@ -60,6 +60,11 @@ public class UserWeapon {
 		}
 	}
 
+	// The current level's figures: damage per shot, shots a second, reloads a second, clip size.
+	public float damage { get { return current.damage; } }
+	public float fireRate { get { return current.fireRate; } }
+	public float reloadRate { get { return current.reloadRate; } }
+	public int ammo { get { return current.ammo; } }
 	public float Rdamage { get { return current.Rdamage; } }
 	public float Racc { get { return current.Racc; } }
 	public float RfireRate { get { return current.RfireRate; } }
