@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using static SceneParts;
 
 // The map's scenes: FirstLoad (the start), GamePanel (the mission map with its popups), the
 // loading scene between scenes, and the profile screen. Blank art.
@@ -27,58 +28,58 @@ public static partial class Scenes {
 	static void BuildProfile() {
 		Transform root = new GameObject("UI Root").AddComponent<UIRoot>().transform;
 		TopBarLogic top = MapParts.TopBar(root);
-		top.backBtn = MapParts.Button("Back", top.transform, top.gameObject, "OnBack");
-		MapParts.Fill(MapParts.Add<ProfileManager>("Profile", root));
+		top.backBtn = Button("Back", top.transform, top.gameObject, "OnBack");
+		MapParts.Fill(Add<ProfileManager>("Profile", root));
 	}
 
 	static void BuildGamePanel() {
 		Transform root = new GameObject("UI Root").transform;
-		GameEntry e = MapParts.Add<GameEntry>("PanelLogic", root);
+		GameEntry e = Add<GameEntry>("PanelLogic", root);
 		e.root = root.gameObject.AddComponent<UIRoot>();
-		Transform map = MapParts.Node("Map", root).transform;
-		Transform popups = MapParts.Node("Popups", root).transform;
-		e.mapButtonPanel = MapParts.Node("MapButtons", map).transform;
+		Transform map = Node("Map", root).transform;
+		Transform popups = Node("Popups", root).transform;
+		e.mapButtonPanel = Node("MapButtons", map).transform;
 		e.missionInfoParent = e.specialOffParent = popups;
 
 		// The fixed map buttons sit in a row below the area where mission buttons are placed.
-		e.spinnerBtn = MapParts.Button("Spinner", map, e.gameObject, "OnSpinner", -400);
-		e.bankBtn = MapParts.Button("Bank", map, e.gameObject, "OnPushToBankMap", -240);
-		e.tvBtn = MapParts.Button("TV", map, e.gameObject, "OnFreeGold", -80);
-		e.goldenBarBtn = MapParts.Button("GoldenBar", map, e.gameObject, "OnPushToBank", 80);
-		e.chrisObject = MapParts.Button("Chris", map, e.gameObject, "OnPushToChris", 240);
-		e.chrisSigns = new[] { MapParts.Node("ChrisSign", e.chrisObject.transform) };
-		e.specialOffBtn = MapParts.Button("SpecialOff", map, e.gameObject, "OnSpecialOff");
-		e.dailyTaskBtn = MapParts.Button("DailyTasks", map, e.gameObject, "OnDailyTasks");
+		e.spinnerBtn = MapParts.RowButton("Spinner", map, e.gameObject, "OnSpinner", -400);
+		e.bankBtn = MapParts.RowButton("Bank", map, e.gameObject, "OnPushToBankMap", -240);
+		e.tvBtn = MapParts.RowButton("TV", map, e.gameObject, "OnFreeGold", -80);
+		e.goldenBarBtn = MapParts.RowButton("GoldenBar", map, e.gameObject, "OnPushToBank", 80);
+		e.chrisObject = MapParts.RowButton("Chris", map, e.gameObject, "OnPushToChris", 240);
+		e.chrisSigns = new[] { Node("ChrisSign", e.chrisObject.transform) };
+		e.specialOffBtn = Button("SpecialOff", map, e.gameObject, "OnSpecialOff");
+		e.dailyTaskBtn = Button("DailyTasks", map, e.gameObject, "OnDailyTasks");
 		MapParts.Off(e.dailyTaskBtn.AddComponent<TweenScale>());
-		e.onlineRewardBtn = MapParts.Button("OnlineRewards", map, e.gameObject, "OnOnlineRewards");
+		e.onlineRewardBtn = Button("OnlineRewards", map, e.gameObject, "OnOnlineRewards");
 		MapParts.Off(e.onlineRewardBtn.AddComponent<TweenRotation>());
-		e.newSprite = MapParts.Add<UISprite>("NewWeaponSign", map);
-		MapParts.Fill(MapParts.Add<CNWeaponRecommendBtn>("CNWeaponRecommendBtn", map)).gameEntry = e;
-		MapParts.Add<BigPackBtnViewController>("BigPackBtn", map);
-		MapParts.Add<CNOneMaoRecommendBtn>("OneMaoBtn", map);
-		e.spinnerNewSignObject = MapParts.Node("SpinnerNewSign", e.spinnerBtn.transform);
+		e.newSprite = Add<UISprite>("NewWeaponSign", map);
+		MapParts.Fill(Add<CNWeaponRecommendBtn>("CNWeaponRecommendBtn", map)).gameEntry = e;
+		Add<BigPackBtnViewController>("BigPackBtn", map);
+		Add<CNOneMaoRecommendBtn>("OneMaoBtn", map);
+		e.spinnerNewSignObject = Node("SpinnerNewSign", e.spinnerBtn.transform);
 		e.spinnerBtn.SetActive(false);
 		foreach (string name in new[] { "clickMask", "fromFirstLoadObject", "vungleButton", "vungleGold", "vungleGoldFlyObject", "vungleGoldWord" }) {
-			typeof(GameEntry).GetField(name).SetValue(e, MapParts.Node(name, map, false));
+			typeof(GameEntry).GetField(name).SetValue(e, Node(name, map, false));
 		}
 
 		e.topBarLogic = MapParts.TopBar(root);
 		e.topBarLogic.popupParents = new[] { popups };
 		e.topBarGoldObject = e.topBarLogic.goldLabel.gameObject;
 		e.topBarCashObject = e.topBarLogic.cashLabel.gameObject;
-		MapParts.Fill(MapParts.Add<PlayerTutorialsController>("PlayerTutorials", root)).chrisHint.SetActive(false);
+		MapParts.Fill(Add<PlayerTutorialsController>("PlayerTutorials", root)).chrisHint.SetActive(false);
 
 		// Mission buttons and the debug list.
 		e.killAllMapButton = MapButton("killAll");
 		e.protectMapButton = MapButton("protect");
 		e.bossMapButton = MapButton("boss");
 		e.timeLimitMapButton = MapButton("timeLimit");
-		DebugMapButton debug = MapParts.Add<DebugMapButton>("DebugMapButton", null);
+		DebugMapButton debug = Add<DebugMapButton>("DebugMapButton", null);
 		debug.functionName = "OnStartStory";
-		MapParts.Add<UILabel>("Label", debug.transform);
+		Add<UILabel>("Label", debug.transform);
 		e.mapButton = MapParts.Prefab(debug.gameObject);
-		e.debugMissionGameObject = MapParts.Node("DebugMissions", root, false);
-		e.debugMapButtonPanel = MapParts.Add<UIGrid>("Grid", e.debugMissionGameObject.transform).transform;
+		e.debugMissionGameObject = Node("DebugMissions", root, false);
+		e.debugMapButtonPanel = Add<UIGrid>("Grid", e.debugMissionGameObject.transform).transform;
 
 		// The popups GameEntry copies (prefabs) ...
 		GameObject luckOfMoney = MapParts.Popup<LuckOfMoneyController>("OnConfirm").gameObject;
@@ -87,7 +88,7 @@ public static partial class Scenes {
 		e.specialOffObject = MapParts.Popup<SpecialOffPopupController>("OnBuy").gameObject;
 		DailyTaskViewController tasks = MapParts.Popup<DailyTaskViewController>("OnReward");
 		tasks.cellParent.gameObject.AddComponent<UIGrid>();
-		DailyTaskCell cell = MapParts.Add<DailyTaskCell>("DailyTaskCell", null);
+		DailyTaskCell cell = Add<DailyTaskCell>("DailyTaskCell", null);
 		MapParts.Fill(cell).btn.AddComponent<UIButtonMessage>().target = cell.gameObject;
 		cell.btn.GetComponent<UIButtonMessage>().functionName = "Collect";
 		tasks.cell = MapParts.Prefab(cell.gameObject);
@@ -98,11 +99,11 @@ public static partial class Scenes {
 		e.endlessSniperMissionGameObject.transform.localPosition = new Vector3(400, -280, 0);
 		e.cnWeaponRecommendPopupGameObject = MapParts.Popup<CNWeaponRecommendViewController>("OnBuy").gameObject;
 		BigPackViewController bigPack = MapParts.Popup<BigPackViewController>("OnBuy");
-		MapParts.Add<BuyGetLongController>("BuyGetLong", bigPack.transform).money = "20";
+		Add<BuyGetLongController>("BuyGetLong", bigPack.transform).money = "20";
 		bigPack.transform.Find("BuyGetLong").gameObject.AddComponent<UILabel>();
 		e.bigPackPopupGameObject = bigPack.gameObject;
 		OneMaoPackViewController oneMao = MapParts.Popup<OneMaoPackViewController>("OnBuy");
-		MapParts.Add<UILabel>("BuyGetShort", oneMao.transform).gameObject.AddComponent<BuyGetShortController>();
+		Add<UILabel>("BuyGetShort", oneMao.transform).gameObject.AddComponent<BuyGetShortController>();
 		e.oneMaoPopupGameObject = oneMao.gameObject;
 
 		// ... and those shown in place.
@@ -110,53 +111,38 @@ public static partial class Scenes {
 		e.ratePopupObject = MapParts.Dialog<RateController>(popups, "OnRate").gameObject;
 		e.mm201501Pack = MapParts.Dialog<MM201501PackViewController>(popups, "OnBuy").gameObject;
 		e.akFailRecommend = MapParts.Dialog<AkFailRecommendViewController>(popups, "OnBuy").gameObject;
-		e.v53UpdateCompensatic = MapParts.Node("V53UpdateCompensatic", popups, false);
-		e.v90UpdateCompensatic = MapParts.Node("V90UpdateCompensatic", popups, false);
+		e.v53UpdateCompensatic = Node("V53UpdateCompensatic", popups, false);
+		e.v90UpdateCompensatic = Node("V90UpdateCompensatic", popups, false);
 		DailyRewardViewController daily = MapParts.Dialog<DailyRewardViewController>(popups, "OnGet", "OnDoubleGet");
 		BuyDoubleDailyRewardNotifyViewController buyDouble = MapParts.Dialog<BuyDoubleDailyRewardNotifyViewController>(daily.transform, "OnConfirm");
 		buyDouble.luckOfMoneyGameObject = luckOfMoney;
 		daily.buyDoubleDailyRewardObject = buyDouble.gameObject;
 		e.dailyRewardObject = daily.gameObject;
 		PanelSettingController setting = MapParts.Dialog<PanelSettingController>(popups, "OnMore", "OnAbout");
-		setting.soundSwitch = MapParts.Switch("Sound", setting, "OnUpdateSound");
-		setting.musicSwitch = MapParts.Switch("Music", setting, "OnUpdateMusic");
+		setting.soundSwitch = Switch("Sound", setting, "OnUpdateSound");
+		setting.musicSwitch = Switch("Music", setting, "OnUpdateMusic");
 	}
 
 	// A mission button prefab of one type; a tap shows the mission's info.
 	static GameObject MapButton(string type) {
-		MapButton b = MapParts.Add<MapButton>("MapButton_" + type, null);
+		MapButton b = Add<MapButton>("MapButton_" + type, null);
 		b.functionName = "OnShowMissionInfo";
-		b.colorChangerSprie = MapParts.Add<UISprite>("Color", b.transform);
+		b.colorChangerSprie = Add<UISprite>("Color", b.transform);
 		return MapParts.Prefab(b.gameObject);
 	}
 }
 
 // Blank-art parts for the map's builders.
 file static class MapParts {
-	public static GameObject Node(string name, Transform parent, bool active = true) {
-		GameObject go = new GameObject(name);
-		go.SetActive(active);
-		if (parent != null) {
-			go.transform.parent = parent;
-		}
-		return go;
-	}
-
-	public static T Add<T>(string name, Transform parent) where T : Component {
-		return Node(name, parent).AddComponent<T>();
-	}
-
 	public static void Off(Behaviour b) {
 		b.enabled = false;
 	}
 
-	// A tappable object (x: its place in the row of fixed map buttons).
-	public static GameObject Button(string name, Transform parent, GameObject target, string functionName, float x = 0) {
-		UIButtonMessage m = Add<UIButtonMessage>(name, parent);
-		m.target = target;
-		m.functionName = functionName;
-		m.transform.localPosition = new Vector3(x, -280, 0);
-		return m.gameObject;
+	// One of the fixed map buttons, at x in their row (GameEntry keeps mission buttons away from it).
+	public static GameObject RowButton(string name, Transform map, GameObject target, string functionName, float x) {
+		GameObject b = Button(name, map, target, functionName);
+		b.transform.localPosition = new Vector3(x, -280, 0);
+		return b;
 	}
 
 	public static GameObject Prefab(GameObject go) {
@@ -194,14 +180,6 @@ file static class MapParts {
 		Off(top.goldLabel.gameObject.AddComponent<TweenScale>());
 		Off(top.cashLabel.gameObject.AddComponent<TweenScale>());
 		return top;
-	}
-
-	public static SnipUISwitcher Switch(string name, MonoBehaviour target, string functionName) {
-		SnipUISwitcher s = Add<SnipUISwitcher>(name, target.transform);
-		s.target = target.gameObject;
-		s.functionName = functionName;
-		s.sprite = s.gameObject.AddComponent<UISprite>();
-		return s;
 	}
 
 	static readonly Type[] widgets = { typeof(UILabel), typeof(UISprite), typeof(UISlider), typeof(WeaponUIProgress), typeof(UIWeaponStarController) };

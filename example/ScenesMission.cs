@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using static SceneParts;
 
 // The mission scenes: one builder serves every mission scene name (`scen`). It builds the player,
 // the HUD with its widgets, the story with the waves of LevelController.nextMission, and the
@@ -14,35 +15,6 @@ public static partial class Scenes {
 		foreach (string name in names) {
 			Host.RegisterScene(name, BuildMission);
 		}
-	}
-
-	static GameObject Node(string name, Transform parent, bool active = true) {
-		GameObject go = new GameObject(name);
-		if (parent != null) {
-			go.transform.parent = parent;
-		}
-		go.SetActive(active);
-		return go;
-	}
-
-	static T Widget<T>(string name, Transform parent, bool active = true) where T : Component {
-		return Node(name, parent, active).AddComponent<T>();
-	}
-
-	static GameObject Button(string name, Transform parent, GameObject target, string function) {
-		GameObject go = Node(name, parent);
-		UIButtonMessage b = go.AddComponent<UIButtonMessage>();
-		b.target = target;
-		b.functionName = function;
-		return go;
-	}
-
-	// An on/off switch that tells target's function its new state.
-	static SnipUISwitcher Switch(string name, Component target, string function) {
-		SnipUISwitcher s = Widget<SnipUISwitcher>(name, target.transform);
-		s.target = target.gameObject;
-		s.functionName = function;
-		return s;
 	}
 
 	// A template kept out of the scene (Resources path), made once and reused by later builds.
@@ -75,7 +47,7 @@ public static partial class Scenes {
 				ai.hp = kind.Value[0];
 				ai.speed = kind.Value[1];
 				ai.damage = (int)kind.Value[2];
-				Widget<ZombieHead>("Head", z.transform).zombieAI = z;
+				Add<ZombieHead>("Head", z.transform).zombieAI = z;
 				return z;
 			});
 		}
@@ -102,17 +74,17 @@ public static partial class Scenes {
 		playerObject.tag = "Player";
 		PlayerPropsManager player = playerObject.AddComponent<PlayerPropsManager>();
 		player.headShootSource = playerObject.AddComponent<AudioSource>();
-		player.musicSource = Widget<AudioSource>("Music", playerObject.transform);
+		player.musicSource = Add<AudioSource>("Music", playerObject.transform);
 
-		Transform root = Widget<UIRoot>("UI Root", null).transform;
-		Widget<UICamera>("Camera", root);
+		Transform root = Add<UIRoot>("UI Root", null).transform;
+		Add<UICamera>("Camera", root);
 		GameObject hud = Node("SnipUI", root);
 		SnipUIManager ui = hud.AddComponent<SnipUIManager>();
 		player.snipUIManager = ui;
 		ui.playerPropsManager = player;
 		ui.itemMessageReciever = playerObject;
 		HurtFadeController hurt = hud.AddComponent<HurtFadeController>();
-		hurt.hurtFadeSprites = new UISprite[] { Widget<UISprite>("HurtFade", hud.transform) };
+		hurt.hurtFadeSprites = new UISprite[] { Add<UISprite>("HurtFade", hud.transform) };
 		hurt.hurtFadeSprites[0].alpha = 0;
 		ui.hurtFadeController = hurt;
 
@@ -128,7 +100,7 @@ public static partial class Scenes {
 		ui.switchBtn = Button("Switch", controls, hud, "OnSwipWeapon");
 		ui.grenadeBtnObject = Button("Grenade", controls, hud, "throwNormalGrenade");
 		ui.grenadeSprite = ui.grenadeBtnObject.AddComponent<UISprite>();
-		ui.grenadeNumLabel = Widget<UILabel>("GrenadeNum", controls);
+		ui.grenadeNumLabel = Add<UILabel>("GrenadeNum", controls);
 		Button("Pause", controls, hud, "OnPause");
 		Button("BuyAmmo", controls, hud, "OnBuyAmmo");
 		LeftRightUIController sides = hud.AddComponent<LeftRightUIController>();
@@ -145,25 +117,25 @@ public static partial class Scenes {
 			GameObject slot = Button("Slot" + i, items, null, "OnItemClick");
 			ui.itemSlots[i] = slot.AddComponent<SnipUIItemSlot>();
 			ui.itemSlots[i].sprite = slot.AddComponent<UISprite>();
-			ui.itemSlots[i].label = Widget<UILabel>("Num", slot.transform);
+			ui.itemSlots[i].label = Add<UILabel>("Num", slot.transform);
 		}
 
 		ui.healthGameObject = Node("Health", hud.transform);
 		ui.healthSlider = ui.healthGameObject.AddComponent<UISlider>();
 		ui.proofGameObject = Node("Proof", hud.transform);
 		ui.proofSlider = ui.proofGameObject.AddComponent<UISlider>();
-		ui.killAllOrProtectSprite = Widget<UISprite>("KillAllOrProtect", hud.transform);
+		ui.killAllOrProtectSprite = Add<UISprite>("KillAllOrProtect", hud.transform);
 		ui.killNumObject = Node("KillNum", hud.transform);
-		ui.killNumLabel = Widget<UILabel>("Label", ui.killNumObject.transform);
+		ui.killNumLabel = Add<UILabel>("Label", ui.killNumObject.transform);
 		ui.missionTimeObject = Node("MissionTime", hud.transform);
-		ui.missionTimeLabel = Widget<UILabel>("Label", ui.missionTimeObject.transform);
-		ui.redNumFont = Widget<UIFont>("RedFont", hud.transform);
-		ui.weapinSprite = Widget<UISprite>("Weapon", hud.transform);
+		ui.missionTimeLabel = Add<UILabel>("Label", ui.missionTimeObject.transform);
+		ui.redNumFont = Add<UIFont>("RedFont", hud.transform);
+		ui.weapinSprite = Add<UISprite>("Weapon", hud.transform);
 		ui.ammoObject = Node("Ammo", hud.transform);
-		ui.ammoLabel = Widget<UILabel>("AmmoLabel", ui.ammoObject.transform);
-		ui.ammo2Label = Widget<UILabel>("Ammo2Label", ui.ammoObject.transform);
-		ui.ammoBg = Widget<UISprite>("AmmoBg", ui.ammoObject.transform);
-		ui.hasGoldenClipSign = Widget<UILabel>("GoldenClip", ui.ammoObject.transform);
+		ui.ammoLabel = Add<UILabel>("AmmoLabel", ui.ammoObject.transform);
+		ui.ammo2Label = Add<UILabel>("Ammo2Label", ui.ammoObject.transform);
+		ui.ammoBg = Add<UISprite>("AmmoBg", ui.ammoObject.transform);
+		ui.hasGoldenClipSign = Add<UILabel>("GoldenClip", ui.ammoObject.transform);
 		SnipUIAmmoShake shake = ui.ammoBg.gameObject.AddComponent<SnipUIAmmoShake>();
 		shake.widget = ui.ammoBg;
 		shake.snipUIManager = ui;
@@ -176,45 +148,45 @@ public static partial class Scenes {
 		ui.successSignObject = Node("SuccessSign", hud.transform, false);
 		ui.failedSignObject = Node("FailedSign", hud.transform, false);
 		ui.hideUIs = new GameObject[] { controls.gameObject, ui.ammoObject };
-		ui.crossHairManager = Widget<CrossHairManager>("CrossHair", hud.transform);
+		ui.crossHairManager = Add<CrossHairManager>("CrossHair", hud.transform);
 		ui.showAimHelper = index == 0;
 
 		ui.warningObjectParent = Node("Warnings", hud.transform).transform;
 		ui.warningObject = Prefab("Mission/Warning", () => {
-			MissionWarningWord warning = Widget<MissionWarningWord>("Warning", null);
-			warning.label = Widget<UILabel>("Label", warning.transform);
+			MissionWarningWord warning = Add<MissionWarningWord>("Warning", null);
+			warning.label = Add<UILabel>("Label", warning.transform);
 			warning.warningSprite = warning.gameObject.AddComponent<UISprite>();
 			return warning.gameObject;
 		});
 
-		ui.hurtDirectorController = Widget<HurtDirectorController>("HurtDirector", hud.transform);
+		ui.hurtDirectorController = Add<HurtDirectorController>("HurtDirector", hud.transform);
 		ui.hurtDirectorController.sprite = ui.hurtDirectorController.gameObject.AddComponent<UISprite>();
 		ui.hurtDirectorController.sprite.alpha = 0;
 		ui.hurtDirectorController.maxAlpha = 1;
 		ui.hurtDirectorController.upAlphaSpeed = 4;
 		ui.hurtDirectorController.downAlphaSpeed = -2;
 		ui.hurtDirectorController.angelSpeed = 10;
-		ui.dogBitController = Widget<DogBitController>("DogBit", hud.transform);
-		ui.dogBitController.sprite = Widget<UISprite>("Bite", ui.dogBitController.transform);
+		ui.dogBitController = Add<DogBitController>("DogBit", hud.transform);
+		ui.dogBitController.sprite = Add<UISprite>("Bite", ui.dogBitController.transform);
 		ui.dogBitController.sprite.alpha = 0;
 		ui.dogBitController.speed = 1;
-		ui.clawController = Widget<ClawController>("Claw", hud.transform);
-		ui.clawController.leftClaw = Widget<UISprite>("Left", ui.clawController.transform);
-		ui.clawController.rightClaw = Widget<UISprite>("Right", ui.clawController.transform);
+		ui.clawController = Add<ClawController>("Claw", hud.transform);
+		ui.clawController.leftClaw = Add<UISprite>("Left", ui.clawController.transform);
+		ui.clawController.rightClaw = Add<UISprite>("Right", ui.clawController.transform);
 		ui.clawController.leftClaw.alpha = ui.clawController.rightClaw.alpha = 0;
 
-		ui.headShotUIController = Widget<HeadShotUIController>("HeadShot", hud.transform);
+		ui.headShotUIController = Add<HeadShotUIController>("HeadShot", hud.transform);
 		ui.headShotUIController.headshot = Node("Sign", ui.headShotUIController.transform, false);
 		ui.headShotUIController.word = Node("Word", ui.headShotUIController.transform, false);
 		ui.headShotUIController.gold = FlyingGold("Gold", ui.headShotUIController.transform, false);
-		ui.killStreakUIController = Widget<KillStreakUIController>("KillStreak", hud.transform);
+		ui.killStreakUIController = Add<KillStreakUIController>("KillStreak", hud.transform);
 		ui.killStreakUIController.num = Node("Num", ui.killStreakUIController.transform, false);
-		Widget<UILabel>("Label", ui.killStreakUIController.num.transform);
+		Add<UILabel>("Label", ui.killStreakUIController.num.transform);
 		ui.killStreakUIController.word = Node("Word", ui.killStreakUIController.transform, false);
 		ui.killStreakUIController.gold = FlyingGold("Gold", ui.killStreakUIController.transform, false);
 		ui.flyGoldOriginal = Prefab("Mission/FlyGold", () => FlyingGold("FlyGold", null, true));
 
-		ui.missionNotificationController = Widget<MissionNotificationController>("Notifications", hud.transform);
+		ui.missionNotificationController = Add<MissionNotificationController>("Notifications", hud.transform);
 		GameObject line = Node("Line", ui.missionNotificationController.transform, false);
 		line.AddComponent<UILabel>();
 		line.AddComponent<TypewriterEffect>();
@@ -222,20 +194,21 @@ public static partial class Scenes {
 		line.AddComponent<MissionNotificationWord>();
 		ui.missionNotificationController.originalObject = line;
 
-		ui.newZombieTypeController = Widget<NewZombieTypeController>("NewZombieType", hud.transform, false);
-		ui.newZombieTypeController.grid = Widget<UIGridMid>("Grid", ui.newZombieTypeController.transform);
-		ui.newZombieTypeController.originalItem = Prefab("Mission/ZombieIcon", () => Widget<UISprite>("Icon", null).gameObject);
+		ui.newZombieTypeController = Add<NewZombieTypeController>("NewZombieType", hud.transform, false);
+		ui.newZombieTypeController.grid = Add<UIGridMid>("Grid", ui.newZombieTypeController.transform);
+		ui.newZombieTypeController.originalItem = Prefab("Mission/ZombieIcon", () => Add<UISprite>("Icon", null).gameObject);
 		Button("Continue", ui.newZombieTypeController.transform, ui.newZombieTypeController.gameObject, "OnContinue");
 
 		ui.pauseUIParent = Node("Popups", hud.transform).transform;
 		ui.pauseUI = Prefab("Mission/PauseUI", () => {
-			GameObject pause = Widget<SnipUIPauseManager>("PauseUI", null).gameObject;
+			GameObject pause = Add<SnipUIPauseManager>("PauseUI", null).gameObject;
 			Button("Continue", pause.transform, pause, "OnContinue");
 			Button("Exit", pause.transform, pause, "OnExit");
 			SnipUIPauseManager manager = pause.GetComponent<SnipUIPauseManager>();
 			manager.musicSwitch = Switch("Music", manager, "OnUpdateMusic");
 			manager.soundSwitch = Switch("Sound", manager, "OnUpdateSound");
 			manager.leftHandAimSwitch = Switch("LeftHandAim", manager, "OnUpdateLeftHandAim");
+			manager.sensitivitySlider = Add<UISlider>("Sensitivity", pause.transform);
 			return pause;
 		}).transform;
 		ui.originalItemBuyConfirm = Prefab("Mission/ItemBuyConfirm", ItemBuyConfirm);
@@ -251,34 +224,32 @@ public static partial class Scenes {
 	}
 
 	static GameObject FlyingGold(string name, Transform parent, bool active) {
-		FlyingGoldController gold = Widget<FlyingGoldController>(name, parent, active);
-		gold.label = Widget<UILabel>("Label", gold.transform);
-		gold.sprite = Widget<UISprite>("Sprite", gold.transform);
+		FlyingGoldController gold = Add<FlyingGoldController>(name, parent, active);
+		gold.label = Add<UILabel>("Label", gold.transform);
+		gold.sprite = Add<UISprite>("Sprite", gold.transform);
 		return gold.gameObject;
 	}
 
 	static GameObject ItemBuyConfirm() {
-		ShopItemBuyConfirm c = Widget<ShopItemBuyConfirm>("ItemBuyConfirm", null);
-		c.descriptionLabel = Widget<UILabel>("Description", c.transform);
-		c.priceSprite = Widget<UISprite>("PriceSprite", c.transform);
-		c.priceLabel = Widget<UILabel>("Price", c.transform);
-		c.nameLabel = Widget<UILabel>("Name", c.transform);
-		c.itemSprite = Widget<UISprite>("Item", c.transform);
-		Button("Confirm", c.transform, c.gameObject, "OnConfirm");
-		Button("Close", c.transform, c.gameObject, "OnClose");
+		ShopItemBuyConfirm c = Add<ShopItemBuyConfirm>("ItemBuyConfirm", null);
+		c.descriptionLabel = Add<UILabel>("Description", c.transform);
+		c.priceSprite = Add<UISprite>("PriceSprite", c.transform);
+		c.priceLabel = Add<UILabel>("Price", c.transform);
+		c.nameLabel = Add<UILabel>("Name", c.transform);
+		c.itemSprite = Add<UISprite>("Item", c.transform);
+		ConfirmAndClose(c);
 		return c.gameObject;
 	}
 
 	static GameObject LuckOfMoney() {
-		LuckOfMoneyController c = Widget<LuckOfMoneyController>("LuckOfMoney", null);
-		c.sprite = Widget<UISprite>("Sprite", c.transform);
-		c.nameLabel = Widget<UILabel>("Name", c.transform);
-		c.word = Widget<UILabel>("Word", c.transform);
-		c.buyMoneyLabel = Widget<UILabel>("BuyMoney", c.transform);
-		c.bf = Widget<UILabel>("Bf", c.transform);
-		c.des2Label = Widget<UILabel>("Des2", c.transform);
-		Button("Confirm", c.transform, c.gameObject, "OnConfirm");
-		Button("Close", c.transform, c.gameObject, "OnClose");
+		LuckOfMoneyController c = Add<LuckOfMoneyController>("LuckOfMoney", null);
+		c.sprite = Add<UISprite>("Sprite", c.transform);
+		c.nameLabel = Add<UILabel>("Name", c.transform);
+		c.word = Add<UILabel>("Word", c.transform);
+		c.buyMoneyLabel = Add<UILabel>("BuyMoney", c.transform);
+		c.bf = Add<UILabel>("Bf", c.transform);
+		c.des2Label = Add<UILabel>("Des2", c.transform);
+		ConfirmAndClose(c);
 		return c.gameObject;
 	}
 
@@ -292,7 +263,7 @@ public static partial class Scenes {
 			events.Add(Wave(story, "Wave1", index == 0 ? 3 : 5, new Const.ZombieType[] { Const.ZombieType.Walker }));
 		} else {
 			if (mission.type == "timeLimit") {
-				ZombieGeneratorCurve curve = Widget<ZombieGeneratorCurve>("Wave1", story.transform);
+				ZombieGeneratorCurve curve = Add<ZombieGeneratorCurve>("Wave1", story.transform);
 				curve.transform.position = new Vector3(-5, 0, 20);
 				curve.randomPositionRange = new Vector3(10, 0, 4);
 				curve.generateCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(60, 1));
@@ -303,7 +274,7 @@ public static partial class Scenes {
 			} else {
 				events.Add(Wave(story, "Wave1", 3 + d, kinds.ToArray()));
 			}
-			ZombieGroupGenerator herd = Widget<ZombieGroupGenerator>("Herd", story.transform);
+			ZombieGroupGenerator herd = Add<ZombieGroupGenerator>("Herd", story.transform);
 			herd.transform.position = new Vector3(0, 0, 35);
 			herd.pastureRange = 4;
 			herd.freeTime = 6;
@@ -335,7 +306,7 @@ public static partial class Scenes {
 	}
 
 	static ZombieGeneratorV2 Wave(StoryController story, string name, int num, Const.ZombieType[] kinds) {
-		ZombieGeneratorV2 wave = Widget<ZombieGeneratorV2>(name, story.transform);
+		ZombieGeneratorV2 wave = Add<ZombieGeneratorV2>(name, story.transform);
 		wave.transform.position = new Vector3(-5, 0, 20);
 		wave.randomPositionRange = new Vector3(10, 0, 4);
 		wave.num = num;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using static SceneParts;
 
 // The score scene shown after a mission: ScoreController with its rows and reward slots, the
 // level-up award panel and the extra mission reward panel. Blank art.
@@ -13,35 +14,35 @@ public static partial class Scenes {
 
 	static void BuildScore() {
 		UIRoot root = new GameObject("UI Root").AddComponent<UIRoot>();
-		ScoreController s = ScoreParts.Add<ScoreController>("Score", root.transform);
+		ScoreController s = Add<ScoreController>("Score", root.transform);
 		GameObject go = s.gameObject;
 		s.root = root;
-		ScoreParts.Button("Background", go.transform, go, "OnClose");
+		Button("Background", go.transform, go, "OnClose");
 
-		s.missionTimeGameObject = ScoreParts.Node("MissionTime", go.transform);
+		s.missionTimeGameObject = Node("MissionTime", go.transform);
 		s.missionTime = ScoreParts.Counter(s.missionTimeGameObject.transform);
-		s.killsGameObject = ScoreParts.Node("Kills", go.transform);
+		s.killsGameObject = Node("Kills", go.transform);
 		s.kills = ScoreParts.Counter(s.killsGameObject.transform);
-		s.headshotsGameObject = ScoreParts.Node("Headshots", go.transform);
+		s.headshotsGameObject = Node("Headshots", go.transform);
 		s.headshots = ScoreParts.Counter(s.headshotsGameObject.transform);
 		foreach (UILabel l in new[] { s.kills, s.headshots }) {
 			l.gameObject.AddComponent<TweenAlpha>().enabled = false;
 		}
-		s.xpGameObject = ScoreParts.Node("Xp", go.transform);
-		s.xpBar = ScoreParts.Add<UISlider>("XpBar", s.xpGameObject.transform);
+		s.xpGameObject = Node("Xp", go.transform);
+		s.xpBar = Add<UISlider>("XpBar", s.xpGameObject.transform);
 		s.xpBar.gameObject.AddComponent<SlideBarValueAnimation>();
-		s.levelSprite = ScoreParts.Add<UILabel>("Level", s.xpGameObject.transform);
+		s.levelSprite = Add<UILabel>("Level", s.xpGameObject.transform);
 
-		s.rankSprite = ScoreParts.Add<UISprite>("Rank", go.transform);
+		s.rankSprite = Add<UISprite>("Rank", go.transform);
 		s.rankSprite.gameObject.AddComponent<ScoreRank>();
 		s.rankGameObject = s.rankSprite.gameObject;
 		s.rankGameObject.SetActive(false);
-		s.missionSuccessOrFailSprite = ScoreParts.Add<UISprite>("SuccessOrFail", go.transform);
-		s.touchToContinueSprite = ScoreParts.Node("TouchToContinue", go.transform, false);
-		s.dividerObject = ScoreParts.Node("Divider", go.transform, false);
+		s.missionSuccessOrFailSprite = Add<UISprite>("SuccessOrFail", go.transform);
+		s.touchToContinueSprite = Node("TouchToContinue", go.transform, false);
+		s.dividerObject = Node("Divider", go.transform, false);
 
-		s.downObject = ScoreParts.Node("Down", go.transform);
-		s.slotGrid = ScoreParts.Add<UIGrid>("Slots", s.downObject.transform);
+		s.downObject = Node("Down", go.transform);
+		s.slotGrid = Add<UIGrid>("Slots", s.downObject.transform);
 		s.goldSlot = ScoreParts.Slot("Gold", s.slotGrid.transform, true);
 		s.cashSlot = ScoreParts.Slot("Cash", s.slotGrid.transform, true);
 		s.itemSlot = ScoreParts.Slot("Item", s.slotGrid.transform, false);
@@ -49,51 +50,51 @@ public static partial class Scenes {
 		for (int i = 0; i < 4; i++) {
 			s.chrisSlot[i] = ScoreParts.Slot("Chris" + i, s.slotGrid.transform, false);
 		}
-		s.gloveSignObject = ScoreParts.Add<UISprite>("GloveSign", s.downObject.transform).gameObject;
+		s.gloveSignObject = Add<UISprite>("GloveSign", s.downObject.transform).gameObject;
 		s.gloveSignObject.SetActive(false);
 
 		// The level-up award panel; a row per award kind is copied from the LevelupItem prefab.
-		LevelupController up = ScoreParts.Add<LevelupController>("Levelup", root.transform);
-		up.itemParent = ScoreParts.Add<UIGrid>("Items", up.transform).transform;
-		ScoreParts.Button("Close", up.transform, up.gameObject, "OnClose");
+		LevelupController up = Add<LevelupController>("Levelup", root.transform);
+		up.itemParent = Add<UIGrid>("Items", up.transform).transform;
+		Button("Close", up.transform, up.gameObject, "OnClose");
 		LevelupItemController item = new GameObject("LevelupItem").AddComponent<LevelupItemController>();
-		item.itemSprite = ScoreParts.Add<UISprite>("Icon", item.transform);
+		item.itemSprite = Add<UISprite>("Icon", item.transform);
 		item.itemSprite.gameObject.AddComponent<ScaleToFitBound>();
-		item.numLabel = ScoreParts.Add<UILabel>("Num", item.transform);
+		item.numLabel = Add<UILabel>("Num", item.transform);
 		Host.RegisterPrefab("Score/LevelupItem", item.gameObject);
 		up.originalItem = item.gameObject;
 		up.gameObject.SetActive(false);
 		s.levelUpNotificationObject = up.gameObject;
 
 		// The extra mission reward panel: five face-down slots, the buy/get buttons and abandon.
-		ExMissionRewardViewController ex = ScoreParts.Add<ExMissionRewardViewController>("ExMissionReward", root.transform);
+		ExMissionRewardViewController ex = Add<ExMissionRewardViewController>("ExMissionReward", root.transform);
 		ex.slots = new ExRewardSlot[5];
 		for (int i = 0; i < ex.slots.Length; i++) {
-			ExRewardSlot slot = ScoreParts.Button("Slot" + i, ex.transform, null, "OnItemClick").AddComponent<ExRewardSlot>();
+			ExRewardSlot slot = Button("Slot" + i, ex.transform, null, "OnItemClick").AddComponent<ExRewardSlot>();
 			slot.index = i;
 			slot.exMissionRewardViewController = ex;
 			slot.bg = slot.gameObject.AddComponent<UISprite>();
-			slot.sprite = ScoreParts.Add<UISprite>("Icon", slot.transform);
-			slot.label = ScoreParts.Add<UILabel>("Label", slot.transform);
-			slot.c1 = ScoreParts.Node("Open", slot.transform, false);
-			slot.c2 = ScoreParts.Node("Box", slot.transform);
+			slot.sprite = Add<UISprite>("Icon", slot.transform);
+			slot.label = Add<UILabel>("Label", slot.transform);
+			slot.c1 = Node("Open", slot.transform, false);
+			slot.c2 = Node("Box", slot.transform);
 			ex.slots[i] = slot;
 		}
-		ex.label = ScoreParts.Add<UILabel>("Label", ex.transform);
+		ex.label = Add<UILabel>("Label", ex.transform);
 		ex.label.gameObject.AddComponent<ExRewardWord>();
 		ex.label.gameObject.SetActive(false);
-		ex.btn = ScoreParts.Button("Btn", ex.transform, ex.gameObject, "OnGetAll");
-		ex.bigbtn = ScoreParts.Button("BigBtn", ex.transform, ex.gameObject, "OnGetAll");
-		ex.btnLabel = ScoreParts.Add<UILabel>("BuyWord", ex.btn.transform);
+		ex.btn = Button("Btn", ex.transform, ex.gameObject, "OnGetAll");
+		ex.bigbtn = Button("BigBtn", ex.transform, ex.gameObject, "OnGetAll");
+		ex.btnLabel = Add<UILabel>("BuyWord", ex.btn.transform);
 		ExMissionRewardBtnWord word = ex.btnLabel.gameObject.AddComponent<ExMissionRewardBtnWord>();
 		word.getword = "Get all";
 		word.buyword = "Buy all";
-		ex.btnLabel2 = ScoreParts.Add<UILabel>("GetWord", ex.btn.transform);
-		ex.btnLabel3 = ScoreParts.Add<UILabel>("BigWord", ex.bigbtn.transform);
+		ex.btnLabel2 = Add<UILabel>("GetWord", ex.btn.transform);
+		ex.btnLabel3 = Add<UILabel>("BigWord", ex.bigbtn.transform);
 		ex.btn.SetActive(false);
 		ex.bigbtn.SetActive(false);
-		ex.timeLabel = ScoreParts.Add<UILabel>("Time", ex.transform);
-		ex.abondObject = ScoreParts.Button("Abandon", ex.transform, ex.gameObject, "OnAbandon");
+		ex.timeLabel = Add<UILabel>("Time", ex.transform);
+		ex.abondObject = Button("Abandon", ex.transform, ex.gameObject, "OnAbandon");
 		ex.abondObject.SetActive(false);
 		ex.gameObject.SetActive(false);
 		s.exMissionRewardObject = ex.gameObject;
@@ -102,25 +103,6 @@ public static partial class Scenes {
 
 // Blank-art parts for the score scene.
 file static class ScoreParts {
-	public static GameObject Node(string name, Transform parent, bool active = true) {
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent;
-		go.SetActive(active);
-		return go;
-	}
-
-	public static T Add<T>(string name, Transform parent) where T : Component {
-		return Node(name, parent).AddComponent<T>();
-	}
-
-	// A tap sends `function` to target (to the button itself when target is null).
-	public static GameObject Button(string name, Transform parent, GameObject target, string function) {
-		UIButtonMessage b = Add<UIButtonMessage>(name, parent);
-		b.target = target;
-		b.functionName = function;
-		return b.gameObject;
-	}
-
 	// A number label that counts up.
 	public static UILabel Counter(Transform parent) {
 		UILabel l = Add<UILabel>("Value", parent);

@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using UnityEngine;
+using static SceneParts;
 
 // The shop, Equip, weapon, Spinner and ChrisWeapon scenes: a UI root and camera, the top bar
 // ("Top"), a "Popups" parent the popups open under, the screen's controller on an object named
@@ -16,63 +17,63 @@ public static partial class Scenes {
 
 	static void BuildShop() {
 		Transform popups = SeScreen(out TopBarLogic top);
-		ShopManagerLogic shop = SeAdd<ShopManagerLogic>("ShopManagerLogic", popups.parent);
+		ShopManagerLogic shop = Add<ShopManagerLogic>("ShopManagerLogic", popups.parent);
 		shop.topBar = top;
 		shop.camera = popups;
-		shop.characterBtnSprite = SeButton("Character", popups.parent, shop.gameObject, "OnCharacter").AddComponent<UISprite>();
-		shop.itemsBtnSprite = SeButton("Items", popups.parent, shop.gameObject, "OnItems").AddComponent<UISprite>();
-		shop.bankBtnSprite = SeButton("Bank", popups.parent, shop.gameObject, "OnBank").AddComponent<UISprite>();
-		shop.panel = SeAdd<UIPanel>("Panel", popups.parent);
-		shop.grid = SeAdd<UIGrid>("Grid", shop.panel.transform);
+		shop.characterBtnSprite = Button("Character", popups.parent, shop.gameObject, "OnCharacter").AddComponent<UISprite>();
+		shop.itemsBtnSprite = Button("Items", popups.parent, shop.gameObject, "OnItems").AddComponent<UISprite>();
+		shop.bankBtnSprite = Button("Bank", popups.parent, shop.gameObject, "OnBank").AddComponent<UISprite>();
+		shop.panel = Add<UIPanel>("Panel", popups.parent);
+		shop.grid = Add<UIGrid>("Grid", shop.panel.transform);
 		shop.grid.arrangement = UIGrid.Arrangement.Vertical;
 		shop.grid.cellHeight = 100;
-		shop.cnNote = SeNode("cnNote", shop.grid.transform);
-		shop.characterCell = SePrefab<ShopCharacterCell>("shop/ShopCharacterCell", c => SeButton("btn", c.transform, c.gameObject, "OnBuy")).transform;
-		shop.itemCell = SePrefab<ShopItemCell>("shop/ShopItemCell", c => SeButton("buyBtn", c.transform, c.gameObject, "OnBuy")).transform;
-		shop.bankCell = SePrefab<ShopBankItemCell>("shop/ShopBankItemCell", c => SeButton("Buy", c.transform, c.gameObject, "OnBuy")).transform;
+		shop.cnNote = Node("cnNote", shop.grid.transform);
+		shop.characterCell = SePrefab<ShopCharacterCell>("shop/ShopCharacterCell", c => Button("btn", c.transform, c.gameObject, "OnBuy")).transform;
+		shop.itemCell = SePrefab<ShopItemCell>("shop/ShopItemCell", c => Button("buyBtn", c.transform, c.gameObject, "OnBuy")).transform;
+		shop.bankCell = SePrefab<ShopBankItemCell>("shop/ShopBankItemCell", c => Button("Buy", c.transform, c.gameObject, "OnBuy")).transform;
 		shop.shopCharacterBuyConfirm = SeConfirm<ShopCharacterBuyConfirm>("shop/ShopCharacterBuyConfirm");
 		shop.shopItemBuyConfirm = SeConfirm<ShopItemBuyConfirm>("shop/ShopItemBuyConfirm");
 		shop.shopBankBuyConfirm = SeConfirm<ShopBankBuyConfirm>("shop/ShopBankBuyConfirm");
 		shop.luckOfMoneyGameObject = SeLuckOfMoney();
-		FirstPurchaseBonusController bonus = SeAdd<FirstPurchaseBonusController>("FirstPurchaseBonus", popups);
-		SeButton("Close", bonus.transform, bonus.gameObject, "OnClose");
+		FirstPurchaseBonusController bonus = Add<FirstPurchaseBonusController>("FirstPurchaseBonus", popups);
+		Button("Close", bonus.transform, bonus.gameObject, "OnClose");
 		bonus.gameObject.SetActive(false);
 		shop.firstPurchaseBonusObject = bonus.gameObject;
 	}
 
 	static void BuildEquip() {
 		Transform popups = SeScreen(out TopBarLogic top);
-		EquipManagerLogic equip = SeAdd<EquipManagerLogic>("EquipManagerLogic", popups.parent);
+		EquipManagerLogic equip = Add<EquipManagerLogic>("EquipManagerLogic", popups.parent);
 		equip.topBar = top;
 		equip.camera = popups;
-		equip.slotFrames = SeNode("Slots", popups.parent).transform;
+		equip.slotFrames = Node("Slots", popups.parent).transform;
 		int itemSlots = GameSetting.GetInstance().playerConfiguration.itemSlots.Length;
 		string[] names = { "mainWeaponSlot", "secondWeaponSlot", "grenadeSlot", "bulletProofSlot", "gloveSlot", "goldenClipSlot", "goldenBulletSlot" };
 		for (int i = 0; i < names.Length + itemSlots; i++) {
-			EquipItemFrame frame = SeAdd<EquipItemFrame>(i < names.Length ? names[i] : "itemSlot" + (i - names.Length), equip.slotFrames);
+			EquipItemFrame frame = Add<EquipItemFrame>(i < names.Length ? names[i] : "itemSlot" + (i - names.Length), equip.slotFrames);
 			frame.manager = equip;
-			SeAdd<UISprite>("icon", frame.transform);
-			SeFill(SeAdd<EuiqpItemNumController>("num", frame.transform));
-			SeNode("lock", frame.transform);
+			Add<UISprite>("icon", frame.transform);
+			SeFill(Add<EuiqpItemNumController>("num", frame.transform));
+			Node("lock", frame.transform);
 		}
-		equip.forceSign = SeAdd<UISprite>("ForceSign", popups.parent).transform;
-		equip.grid = SeAdd<UIGrid>("Grid", SeAdd<UIPanel>("Panel", popups.parent).transform);
+		equip.forceSign = Add<UISprite>("ForceSign", popups.parent).transform;
+		equip.grid = Add<UIGrid>("Grid", Add<UIPanel>("Panel", popups.parent).transform);
 		equip.grid.arrangement = UIGrid.Arrangement.Vertical;
 		equip.grid.cellHeight = 100;
 		equip.weaponCell = SePrefab<EquipTableWeaponCell>("Equip/EquipTableWeaponCell", c => {
-			c.rightBtn = SeButton("rightBtn", c.transform, c.gameObject, "OnEquipOrBuy");
-			c.compareBtn = SeButton("compareBtn", c.transform, c.gameObject, "OnShowCompare");
-			SeButton("weaponView", c.transform, c.gameObject, "OnIntoWeaponView");
+			c.rightBtn = Button("rightBtn", c.transform, c.gameObject, "OnEquipOrBuy");
+			c.compareBtn = Button("compareBtn", c.transform, c.gameObject, "OnShowCompare");
+			Button("weaponView", c.transform, c.gameObject, "OnIntoWeaponView");
 		}).transform;
 		equip.itemCell = SePrefab<EquipTableItemCell>("Equip/EquipTableItemCell", c => {
-			c.equipBtnObject = SeButton("equipBtn", c.transform, c.gameObject, "OnEquip");
-			SeAdd<UISprite>("sprite", c.equipBtnObject.transform);
-			SeButton("buyBtn", c.transform, c.gameObject, "OnBuy");
+			c.equipBtnObject = Button("equipBtn", c.transform, c.gameObject, "OnEquip");
+			Add<UISprite>("sprite", c.equipBtnObject.transform);
+			Button("buyBtn", c.transform, c.gameObject, "OnBuy");
 		}).transform;
 		equip.characterCell = SePrefab<EquipCharacterCell>("Equip/EquipCharacterCell", c => {
-			GameObject btn = SeButton("btn", c.transform, c.gameObject, "OnBuyOrEquip");
+			GameObject btn = Button("btn", c.transform, c.gameObject, "OnBuyOrEquip");
 			btn.AddComponent<UIButtonPressState>();
-			c.btnSprite = SeAdd<UISprite>("btnSprite", btn.transform);
+			c.btnSprite = Add<UISprite>("btnSprite", btn.transform);
 		}).transform;
 		equip.buyConfirm = SeConfirm<BuyConfirmLogic>("Equip/BuyConfirm", "OnBuy");
 		equip.weaponCompare = SeConfirm<EquipWeaponCompareManager>("Equip/WeaponCompare", null);
@@ -83,57 +84,56 @@ public static partial class Scenes {
 
 	static void BuildWeapon() {
 		Transform popups = SeScreen(out TopBarLogic top);
-		WeaponManagerLogic weapon = SeAdd<WeaponManagerLogic>("WeaponManagerLogic", popups.parent);
+		WeaponManagerLogic weapon = Add<WeaponManagerLogic>("WeaponManagerLogic", popups.parent);
 		weapon.topBar = top;
 		weapon.camera = popups;
-		weapon.buyBtn = SeButton("buyBtn", weapon.transform, weapon.gameObject, "OnBuy");
-		weapon.ammoBtn = SeButton("ammoBtn", weapon.transform, weapon.gameObject, "OnBuyAmmo");
-		weapon.equipBtn = SeButton("equipBtn", weapon.transform, weapon.gameObject, "OnEquip");
-		SeButton("Next", weapon.transform, weapon.gameObject, "OnNext");
-		SeButton("Previous", weapon.transform, weapon.gameObject, "OnPrevious");
-		weapon.unlockRightSlot = SeNode("UnlockRightSlot", popups);
-		SeButton("Confirm", weapon.unlockRightSlot.transform, weapon.gameObject, "OnUnlockRightWeaponSlot");
-		SeButton("Close", weapon.unlockRightSlot.transform, weapon.gameObject, "OnCloseUnlockRightWeaponSlot");
-		weapon.unlockRightSlotPriceLabel = SeAdd<UILabel>("price", weapon.unlockRightSlot.transform);
+		weapon.buyBtn = Button("buyBtn", weapon.transform, weapon.gameObject, "OnBuy");
+		weapon.ammoBtn = Button("ammoBtn", weapon.transform, weapon.gameObject, "OnBuyAmmo");
+		weapon.equipBtn = Button("equipBtn", weapon.transform, weapon.gameObject, "OnEquip");
+		Button("Next", weapon.transform, weapon.gameObject, "OnNext");
+		Button("Previous", weapon.transform, weapon.gameObject, "OnPrevious");
+		weapon.unlockRightSlot = Node("UnlockRightSlot", popups);
+		Button("Confirm", weapon.unlockRightSlot.transform, weapon.gameObject, "OnUnlockRightWeaponSlot");
+		Button("Close", weapon.unlockRightSlot.transform, weapon.gameObject, "OnCloseUnlockRightWeaponSlot");
+		weapon.unlockRightSlotPriceLabel = Add<UILabel>("price", weapon.unlockRightSlot.transform);
 		weapon.unlockRightSlot.SetActive(false);
 		SeFill(weapon);
 		weapon.chooseEquipIndex = SePrefab<ChooseEquipIndexController>("weapon/ChooseEquipIndex", c => {
-			SeButton("Left", c.transform, c.gameObject, "OnSelectLeft");
-			SeButton("Right", c.transform, c.gameObject, "OnSelectRight");
-			SeButton("Close", c.transform, c.gameObject, "OnClose");
+			Button("Left", c.transform, c.gameObject, "OnSelectLeft");
+			Button("Right", c.transform, c.gameObject, "OnSelectRight");
+			Button("Close", c.transform, c.gameObject, "OnClose");
 		}).transform;
 		weapon.luckOfMoneyGameObject = SeLuckOfMoney();
 	}
 
 	static void BuildSpinner() {
 		Transform popups = SeScreen(out TopBarLogic top);
-		SpinnerManager spinner = SeAdd<SpinnerManager>("SpinnerManager", popups.parent);
+		SpinnerManager spinner = Add<SpinnerManager>("SpinnerManager", popups.parent);
 		spinner.topBar = top;
 		spinner.camera = popups;
 		spinner.uicamera = popups.parent.gameObject.AddComponent<UIInputSwitch>();
 		spinner.uicamera.uiCamera = popups.parent.GetComponent<UICamera>();
 		spinner.slots = new SpinnerSlot[9];
 		for (int i = 0; i < spinner.slots.Length; i++) {
-			spinner.slots[i] = SeFill(SeAdd<SpinnerSlot>("Slot" + i, spinner.transform));
+			spinner.slots[i] = SeFill(Add<SpinnerSlot>("Slot" + i, spinner.transform));
 		}
-		SeButton("GetAll", spinner.transform, spinner.gameObject, "OnGetAll");
+		Button("GetAll", spinner.transform, spinner.gameObject, "OnGetAll");
 		SeFill(spinner);
 		spinner.oneKeyAllPopup = SePrefab<OneKeyAllPopupViewController>("Spinner/OneKeyAllPopup", c => {
-			c.p1 = SeAdd<UIGridMid>("p1", c.transform).transform;
-			c.p2 = SeAdd<UIGridMid>("p2", c.transform).transform;
+			c.p1 = Add<UIGridMid>("p1", c.transform).transform;
+			c.p2 = Add<UIGridMid>("p2", c.transform).transform;
 			c.itemsObject = new GameObject[9];
 			for (int i = 0; i < c.itemsObject.Length; i++) {
-				c.itemsObject[i] = SeFill(SeAdd<SpinnerSlot>("Slot" + i, i < 5 ? c.p1 : c.p2)).gameObject;
+				c.itemsObject[i] = SeFill(Add<SpinnerSlot>("Slot" + i, i < 5 ? c.p1 : c.p2)).gameObject;
 			}
-			SeButton("Confirm", c.transform, c.gameObject, "OnConfirm");
-			SeButton("Close", c.transform, c.gameObject, "OnClose");
+			ConfirmAndClose(c);
 		}).transform;
 		spinner.luckOfMoneyGameObject = SeLuckOfMoney();
 	}
 
 	static void BuildChrisWeapon() {
 		Transform popups = SeScreen(out TopBarLogic top);
-		ChrisShopViewController chris = SeAdd<ChrisShopViewController>("ChrisShopViewController", popups.parent);
+		ChrisShopViewController chris = Add<ChrisShopViewController>("ChrisShopViewController", popups.parent);
 		chris.topBar = top;
 		SeFill(chris);
 		// The boxes and the gift weapon popup wait closed under Popups.
@@ -146,20 +146,20 @@ public static partial class Scenes {
 		ChrisScoreGiftBoxViewController1 score = SeBox<ChrisScoreGiftBoxViewController1>("ChrisScoreGiftBox", popups);
 		score.itemObject = SeBoxItem(score.transform);
 		ChrisShopGiftWeapon weapon = SeBox<ChrisShopGiftWeapon>("ChrisShopGiftWeapon", popups);
-		SeButton("Buy", weapon.transform, weapon.gameObject, "OnBuy");
+		Button("Buy", weapon.transform, weapon.gameObject, "OnBuy");
 		SeFill(weapon);
 	}
 
 	// UI root, camera, top bar with a back button, and the Popups parent (under the camera).
 	static Transform SeScreen(out TopBarLogic top) {
-		GameObject root = SeNode("UI Root", null);
+		GameObject root = Node("UI Root", null);
 		root.AddComponent<UIRoot>();
-		GameObject camera = SeNode("Camera", root.transform);
+		GameObject camera = Node("Camera", root.transform);
 		camera.AddComponent<UICamera>();
-		top = SeAdd<TopBarLogic>("Top", camera.transform);
-		top.backBtn = SeButton("Back", top.transform, top.gameObject, "OnBack");
+		top = Add<TopBarLogic>("Top", camera.transform);
+		top.backBtn = Button("Back", top.transform, top.gameObject, "OnBack");
 		SeFill(top).loadingObject.SetActive(false);
-		Transform popups = SeNode("Popups", camera.transform).transform;
+		Transform popups = Node("Popups", camera.transform).transform;
 		top.popupParents = new[] { popups };
 		return popups;
 	}
@@ -167,10 +167,7 @@ public static partial class Scenes {
 	// A popup prefab with its confirm (unless null) and close buttons; the object it reports to is
 	// set when it opens.
 	static Transform SeConfirm<T>(string path, string confirm = "OnConfirm") where T : MonoBehaviour {
-		return SePrefab<T>(path, c => {
-			if (confirm != null) SeButton("Confirm", c.transform, c.gameObject, confirm);
-			SeButton("Close", c.transform, c.gameObject, "OnClose");
-		}, "updateGameObject", "pushNotificationObject").transform;
+		return SePrefab<T>(path, c => ConfirmAndClose(c, confirm), "updateGameObject", "pushNotificationObject").transform;
 	}
 
 	static GameObject SeLuckOfMoney() {
@@ -178,44 +175,26 @@ public static partial class Scenes {
 	}
 
 	static T SeBox<T>(string name, Transform popups) where T : MonoBehaviour {
-		T box = SeAdd<T>(name, popups);
-		SeButton("Close", box.transform, box.gameObject, "OnClose");
+		T box = Add<T>(name, popups);
+		Button("Close", box.transform, box.gameObject, "OnClose");
 		box.gameObject.SetActive(false);
 		return box;
 	}
 
 	// The hidden row a box clones for each thing it shows.
 	static GameObject SeBoxItem(Transform box) {
-		GameObject item = SeFill(SeAdd<ChrisGiftResourceItem>("Item", SeNode("Items", box).transform)).gameObject;
+		GameObject item = SeFill(Add<ChrisGiftResourceItem>("Item", Node("Items", box).transform)).gameObject;
 		item.SetActive(false);
 		return item;
 	}
 
 	// A prefab with component T on its root, its extra parts, then its widget fields filled.
 	static T SePrefab<T>(string path, Action<T> parts, params string[] skip) where T : MonoBehaviour {
-		T c = SeAdd<T>(typeof(T).Name, null);
+		T c = Add<T>(typeof(T).Name, null);
 		parts(c);
 		SeFill(c, false, skip);
 		Host.RegisterPrefab(path, c.gameObject);
 		return c;
-	}
-
-	static GameObject SeNode(string name, Transform parent) {
-		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent;
-		return go;
-	}
-
-	static T SeAdd<T>(string name, Transform parent) where T : Component {
-		return SeNode(name, parent).AddComponent<T>();
-	}
-
-	// A tappable child: a tap sends functionName to target.
-	static GameObject SeButton(string name, Transform parent, GameObject target, string functionName) {
-		UIButtonMessage message = SeAdd<UIButtonMessage>(name, parent);
-		message.target = target;
-		message.functionName = functionName;
-		return message.gameObject;
 	}
 
 	static readonly Type[] SeWidgets = {
@@ -229,14 +208,14 @@ public static partial class Scenes {
 			if (f.GetValue(c) != null || Array.IndexOf(skip, f.Name) >= 0) continue;
 			Type t = f.FieldType;
 			if (t == typeof(GameObject)) {
-				f.SetValue(c, SeNode(f.Name, c.transform));
+				f.SetValue(c, Node(f.Name, c.transform));
 			} else if (inner && t == typeof(Transform)) {
-				f.SetValue(c, SeNode(f.Name, c.transform).transform);
+				f.SetValue(c, Node(f.Name, c.transform).transform);
 			} else if (Array.IndexOf(SeWidgets, t) >= 0) {
-				f.SetValue(c, SeFill(SeNode(f.Name, c.transform).AddComponent(t), true));
+				f.SetValue(c, SeFill(Node(f.Name, c.transform).AddComponent(t), true));
 			} else if (t.IsArray && Array.IndexOf(SeWidgets, t.GetElementType()) >= 0) {
 				Array a = Array.CreateInstance(t.GetElementType(), 6);
-				for (int i = 0; i < a.Length; i++) a.SetValue(SeNode(f.Name + i, c.transform).AddComponent(t.GetElementType()), i);
+				for (int i = 0; i < a.Length; i++) a.SetValue(Node(f.Name + i, c.transform).AddComponent(t.GetElementType()), i);
 				f.SetValue(c, a);
 			}
 		}

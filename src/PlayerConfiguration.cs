@@ -60,6 +60,8 @@ public class PlayerConfiguration {
 	public bool isMusicOn;
 	public bool isSoundOn;
 	public bool isLeftHandAim;
+	// How fast the view turns while aiming, 0..1 (the pause panel's slider).
+	public double sensitivity;
 	public bool shouldShowSwitchBtnHelper;
 	public bool hasBuyOneMaoPack;
 	public bool hasBuyAk;

@@ -154,7 +154,7 @@ public class MissionTests {
 	}
 
 	[Fact]
-	public void PauseSwitchesSaveSettingsAndMoveTheButtons() {
+	public void PauseSettingsAreSavedAndMoveTheButtons() {
 		Start(2);
 		Transform aim = GameObject.Find("Aim").transform;
 		Assert.NotEqual(197f, aim.localPosition.x);
@@ -165,6 +165,9 @@ public class MissionTests {
 		Host.Click(GameObject.Find("PauseUI_C/LeftHandAim"));
 		Host.Click(GameObject.Find("PauseUI_C/Sound"));
 		Host.Click(GameObject.Find("PauseUI_C/Music"));
+		UISlider sensitivity = GameObject.Find("PauseUI_C/Sensitivity").GetComponent<UISlider>();
+		Assert.Equal(0.5f, sensitivity.sliderValue);
+		sensitivity.sliderValue = 0.8f;
 		Host.Step();
 		Assert.Equal(197f, aim.localPosition.x);
 		Assert.Equal(0f, NGUITools.soundVolume);
@@ -172,6 +175,7 @@ public class MissionTests {
 		World.ClearStatic(typeof(GameSetting), "mGameSetting");
 		Assert.True(Gs.playerConfiguration.isLeftHandAim);
 		Assert.False(Gs.playerConfiguration.isSoundOn || Gs.playerConfiguration.isMusicOn);
+		Assert.Equal(0.8, Gs.playerConfiguration.sensitivity, 3);
 	}
 
 	[Fact]
