@@ -122,6 +122,18 @@ public class FSMZombieAI : MonoBehaviour {
 		hit(damage, false);
 	}
 
+	// The zombies of the scene (tagged "ZombieEnemy") that are still alive.
+	public static FSMZombieAI[] liveZombies() {
+		System.Collections.Generic.List<FSMZombieAI> list = new System.Collections.Generic.List<FSMZombieAI>();
+		foreach (GameObject go in GameObject.FindGameObjectsWithTag("ZombieEnemy")) {
+			FSMZombieAI z = go.GetComponent<FSMZombieAI>();
+			if (z != null && z.isLive) {
+				list.Add(z);
+			}
+		}
+		return list.ToArray();
+	}
+
 	// A shot that lands on the body itself.
 	public void ApplyDamage(float damage) {
 		hit(damage, false);

@@ -35,7 +35,6 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 	int weaponIndex;
 	float vestRate;
 	float nextShotTime;
-	float reloadTime;
 	float largenTime;
 	float attractTime;
 
@@ -83,8 +82,7 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 
 	int spareClips {
 		get {
-			UserPack.PackItem item = GameSetting.GetInstance().GetPackItem(weapon.id);
-			return item == null ? 0 : item.num;
+			return GameSetting.GetInstance().getPackItemNum(weapon.id);
 		}
 	}
 
@@ -299,7 +297,7 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 
 	public void timeFreeze() {
 		if (useItem(GameSetting.GetInstance().weaponConfiguration.timeFreeze)) {
-			foreach (FSMZombieAI z in liveZombies()) {
+			foreach (FSMZombieAI z in FSMZombieAI.liveZombies()) {
 				z.Freeze(itemTime);
 			}
 		}
@@ -334,7 +332,7 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 	// The grenade lands at the aim, or on the nearest living zombie; it hits every living zombie
 	// within radius (a burn grenade sets them burning for itemTime / 2 seconds).
 	void explode(float radius, float damage, bool burn) {
-		FSMZombieAI[] zombies = liveZombies();
+		FSMZombieAI[] zombies = FSMZombieAI.liveZombies();
 		Vector3 at;
 		if (aimTarget) {
 			at = aimTarget.transform.position;
@@ -358,16 +356,5 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 				}
 			}
 		}
-	}
-
-	static FSMZombieAI[] liveZombies() {
-		System.Collections.Generic.List<FSMZombieAI> list = new System.Collections.Generic.List<FSMZombieAI>();
-		foreach (GameObject go in GameObject.FindGameObjectsWithTag("ZombieEnemy")) {
-			FSMZombieAI z = go.GetComponent<FSMZombieAI>();
-			if (z != null && z.isLive) {
-				list.Add(z);
-			}
-		}
-		return list.ToArray();
 	}
 }

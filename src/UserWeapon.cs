@@ -110,10 +110,11 @@ public class UserWeapon {
 		gameSetting.playerConfiguration.resource -= price;
 		if (hasWeapon()) {
 			gameSetting.GetPackItem(id).level++;
+			gameSetting.save();
 		} else {
+			// addPackItem saves.
 			gameSetting.addPackItem(new UserPack.PackItem(id, weapon.buyClipCount, 0));
 		}
-		gameSetting.save();
 		return true;
 	}
 
@@ -121,10 +122,10 @@ public class UserWeapon {
 	public void reward() {
 		if (hasWeapon()) {
 			addAmmo();
+			gameSetting.save();
 		} else {
 			gameSetting.addPackItem(new UserPack.PackItem(id, weapon.buyClipCount, 0));
 		}
-		gameSetting.save();
 	}
 
 	// Clips (oil for the saw) that one ammo purchase gives.

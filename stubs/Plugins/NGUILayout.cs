@@ -1,5 +1,4 @@
 // Stand-in for NGUI's layout parts (UIRoot, UIGrid, SpringPanel).
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIRoot : MonoBehaviour {
@@ -37,27 +36,17 @@ public class UIGrid : MonoBehaviour {
 	public enum Arrangement { Horizontal, Vertical }
 
 	public Arrangement arrangement = Arrangement.Horizontal;
-	// Cells per row (horizontal) or per column (vertical); 0 puts all cells in one line.
-	public int maxPerLine;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-	public bool sorted;
 
-	// Places the active children on the grid, from the grid's origin rightwards and downwards.
+	// Places the active children in one line from the grid's origin, rightwards or downwards.
 	public void Reposition() {
-		List<Transform> cells = new List<Transform>();
-		for (int i = 0; i < transform.childCount; i++) {
-			Transform t = transform.GetChild(i);
-			if (t.gameObject.activeSelf) cells.Add(t);
-		}
-		if (sorted) cells.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-		for (int i = 0; i < cells.Count; i++) {
-			int line = maxPerLine > 0 ? i / maxPerLine : 0;
-			int place = maxPerLine > 0 ? i % maxPerLine : i;
-			int col = arrangement == Arrangement.Horizontal ? place : line;
-			int row = arrangement == Arrangement.Horizontal ? line : place;
-			float z = cells[i].localPosition.z;
-			cells[i].localPosition = new Vector3(col * cellWidth, -row * cellHeight, z);
+		int i = 0;
+		foreach (Transform t in transform) {
+			if (!t.gameObject.activeSelf) continue;
+			bool across = arrangement == Arrangement.Horizontal;
+			t.localPosition = new Vector3(across ? i * cellWidth : 0f, across ? 0f : -i * cellHeight, t.localPosition.z);
+			i++;
 		}
 	}
 }
