@@ -25,7 +25,7 @@ public static class Program {
 			string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0) continue;
 			if (words[0] == "quit") break;
-			if (Scenes.MissionCommand(line)) continue;
+			if (MissionCommand(line)) continue;
 			int number = 0;
 			bool hasNumber = words.Length > 1 && int.TryParse(words[1], out number);
 			if (words[0] == "back") {
@@ -60,6 +60,72 @@ public static class Program {
 			}
 		}
 		return null;
+	}
+
+	// Typed commands while a mission runs (Main hands a line here first): fire, reload,
+	// aim, switch, grenade, item <slot>, pause, continue, exit, buy, zombies, head <n>, body <n>
+	// (one shot at zombie n's head or body). Prints the HUD after it; false when not a mission command.
+	static bool MissionCommand(string line) {
+		GameObject hud = GameObject.Find("SnipUI");
+		if (hud == null) {
+			return false;
+		}
+		SnipUIManager ui = hud.GetComponent<SnipUIManager>();
+		PlayerPropsManager player = ui.playerPropsManager;
+		string[] w = line.Trim().Split(' ');
+		int n = w.Length > 1 && int.TryParse(w[1], out int v) ? v : 0;
+		FSMZombieAI[] zombies = FSMZombieAI.liveZombies();
+		switch (w[0]) {
+		case "fire":
+		case "head":
+		case "body":
+			if (w[0] != "fire") {
+				if (n >= zombies.Length) {
+					Console.WriteLine("no zombie " + n);
+					return true;
+				}
+				player.aimTarget = w[0] == "head" ? zombies[n].GetComponentInChildren<ZombieHead>().gameObject : zombies[n].gameObject;
+			}
+			ui.OnStartFire();
+			Host.Step(1);
+			ui.OnStopFire();
+			player.aimTarget = null;
+			break;
+		case "reload": ui.OnReload(); break;
+		case "aim": ui.OnAim(); break;
+		case "switch": ui.OnSwipWeapon(); break;
+		case "grenade": Host.Click(ui.grenadeBtnObject); break;
+		case "item": Host.Click(ui.itemSlots[n].gameObject); break;
+		case "pause": ui.OnPause(); break;
+		case "continue":
+		case "exit":
+		case "buy":
+			Transform b = null;
+			if (w[0] == "continue" && ui.newZombieTypeController && ui.newZombieTypeController.gameObject.activeSelf) {
+				b = ui.newZombieTypeController.transform.Find("Continue");
+			}
+			foreach (Transform popup in ui.pauseUIParent) {
+				if (b == null) {
+					b = popup.Find(w[0] == "buy" ? "Confirm" : w[0] == "exit" ? "Exit" : popup.GetComponent<SnipUIPauseManager>() ? "Continue" : "Close");
+				}
+			}
+			if (b != null) {
+				Host.Click(b.gameObject);
+			}
+			break;
+		case "zombies":
+			for (int i = 0; i < zombies.Length; i++) {
+				Console.WriteLine(i + ": " + zombies[i].type + " hp " + zombies[i].hp + " at " + Vector3.Distance(zombies[i].transform.position, player.transform.position).ToString("F1"));
+			}
+			return true;
+		default:
+			return false;
+		}
+		Host.Step(1);
+		Console.WriteLine("HP " + player.getHp() + "  ammo " + ui.ammoLabel.text + ui.ammo2Label.text
+			+ (ui.killNumObject.activeSelf ? "  left " + ui.killNumLabel.text : "  time " + ui.missionTimeLabel.text)
+			+ "  zombies " + FSMZombieAI.liveZombies().Length + (ui.successSignObject.activeSelf ? "  SUCCESS" : "") + (ui.failedSignObject.activeSelf ? "  FAILED" : ""));
+		return true;
 	}
 
 	static int logShown;

@@ -1,5 +1,3 @@
-using System;
-using System.Reflection;
 using UnityEngine;
 using static SceneParts;
 
@@ -16,7 +14,7 @@ public static partial class Scenes {
 	static void BuildFirstLoad() {
 		GameObject go = new GameObject("FirstLoad");
 		go.AddComponent<FirstLoadSceneCtr>();
-		MapParts.Fill(go.AddComponent<FirstLoadPointAnimation>(), 3);
+		Fill(go.AddComponent<FirstLoadPointAnimation>(), 3);
 	}
 
 	// Script-free: it goes on to the scene LevelController was asked for.
@@ -29,7 +27,7 @@ public static partial class Scenes {
 		Transform root = new GameObject("UI Root").AddComponent<UIRoot>().transform;
 		TopBarLogic top = MapParts.TopBar(root);
 		top.backBtn = Button("Back", top.transform, top.gameObject, "OnBack");
-		MapParts.Fill(Add<ProfileManager>("Profile", root));
+		Fill(Add<ProfileManager>("Profile", root));
 	}
 
 	static void BuildGamePanel() {
@@ -54,7 +52,7 @@ public static partial class Scenes {
 		e.onlineRewardBtn = Button("OnlineRewards", map, e.gameObject, "OnOnlineRewards");
 		MapParts.Off(e.onlineRewardBtn.AddComponent<TweenRotation>());
 		e.newSprite = Add<UISprite>("NewWeaponSign", map);
-		MapParts.Fill(Add<CNWeaponRecommendBtn>("CNWeaponRecommendBtn", map)).gameEntry = e;
+		Fill(Add<CNWeaponRecommendBtn>("CNWeaponRecommendBtn", map)).gameEntry = e;
 		Add<BigPackBtnViewController>("BigPackBtn", map);
 		Add<CNOneMaoRecommendBtn>("OneMaoBtn", map);
 		e.spinnerNewSignObject = Node("SpinnerNewSign", e.spinnerBtn.transform);
@@ -67,7 +65,7 @@ public static partial class Scenes {
 		e.topBarLogic.popupParents = new[] { popups };
 		e.topBarGoldObject = e.topBarLogic.goldLabel.gameObject;
 		e.topBarCashObject = e.topBarLogic.cashLabel.gameObject;
-		MapParts.Fill(Add<PlayerTutorialsController>("PlayerTutorials", root)).chrisHint.SetActive(false);
+		Fill(Add<PlayerTutorialsController>("PlayerTutorials", root)).chrisHint.SetActive(false);
 
 		// Mission buttons and the debug list.
 		e.killAllMapButton = MapButton("killAll");
@@ -89,7 +87,7 @@ public static partial class Scenes {
 		DailyTaskViewController tasks = MapParts.Popup<DailyTaskViewController>("OnReward");
 		tasks.cellParent.gameObject.AddComponent<UIGrid>();
 		DailyTaskCell cell = Add<DailyTaskCell>("DailyTaskCell", null);
-		MapParts.Fill(cell).btn.AddComponent<UIButtonMessage>().target = cell.gameObject;
+		Fill(cell).btn.AddComponent<UIButtonMessage>().target = cell.gameObject;
 		cell.btn.GetComponent<UIButtonMessage>().functionName = "Collect";
 		tasks.cell = MapParts.Prefab(cell.gameObject);
 		e.dailyTaskObject = tasks.gameObject;
@@ -180,46 +178,5 @@ file static class MapParts {
 		Off(top.goldLabel.gameObject.AddComponent<TweenScale>());
 		Off(top.cashLabel.gameObject.AddComponent<TweenScale>());
 		return top;
-	}
-
-	static readonly Type[] widgets = { typeof(UILabel), typeof(UISprite), typeof(UISlider), typeof(WeaponUIProgress), typeof(UIWeaponStarController) };
-	// Fields the code fills in when the popup opens.
-	static readonly string[] handedOver = { "pushNotificationObject", "updateGameObject", "luckOfMoneyGameObject", "buyDoubleDailyRewardObject", "cell", "backBtn", "popupParents" };
-
-	// Gives every empty object, transform or widget field of c (and arrays of them, n long) a blank
-	// child named after the field.
-	public static T Fill<T>(T c, int n = 7) where T : Component {
-		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)) {
-			Type t = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-			if (f.GetValue(c) != null || Array.IndexOf(handedOver, f.Name) >= 0
-				|| t != typeof(GameObject) && t != typeof(Transform) && Array.IndexOf(widgets, t) < 0) {
-				continue;
-			}
-			if (!f.FieldType.IsArray) {
-				f.SetValue(c, Part(f.Name, t, c.transform));
-				continue;
-			}
-			Array a = Array.CreateInstance(t, n);
-			for (int i = 0; i < n; i++) {
-				a.SetValue(Part(f.Name + i, t, c.transform), i);
-			}
-			f.SetValue(c, a);
-		}
-		return c;
-	}
-
-	static object Part(string name, Type t, Transform parent) {
-		GameObject go = Node(name, parent);
-		if (t == typeof(GameObject)) {
-			return go;
-		}
-		if (t == typeof(Transform)) {
-			return go.transform;
-		}
-		Component part = go.AddComponent(t);
-		if (part is UIWeaponStarController) {
-			Fill(part, 5);
-		}
-		return part;
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using static SceneParts;
 
@@ -53,7 +52,7 @@ public static partial class Scenes {
 			EquipItemFrame frame = Add<EquipItemFrame>(i < names.Length ? names[i] : "itemSlot" + (i - names.Length), equip.slotFrames);
 			frame.manager = equip;
 			Add<UISprite>("icon", frame.transform);
-			SeFill(Add<EuiqpItemNumController>("num", frame.transform));
+			Fill(Add<EuiqpItemNumController>("num", frame.transform));
 			Node("lock", frame.transform);
 		}
 		equip.forceSign = Add<UISprite>("ForceSign", popups.parent).transform;
@@ -97,7 +96,7 @@ public static partial class Scenes {
 		Button("Close", weapon.unlockRightSlot.transform, weapon.gameObject, "OnCloseUnlockRightWeaponSlot");
 		weapon.unlockRightSlotPriceLabel = Add<UILabel>("price", weapon.unlockRightSlot.transform);
 		weapon.unlockRightSlot.SetActive(false);
-		SeFill(weapon);
+		Fill(weapon);
 		weapon.chooseEquipIndex = SePrefab<ChooseEquipIndexController>("weapon/ChooseEquipIndex", c => {
 			Button("Left", c.transform, c.gameObject, "OnSelectLeft");
 			Button("Right", c.transform, c.gameObject, "OnSelectRight");
@@ -115,16 +114,16 @@ public static partial class Scenes {
 		spinner.uicamera.uiCamera = popups.parent.GetComponent<UICamera>();
 		spinner.slots = new SpinnerSlot[9];
 		for (int i = 0; i < spinner.slots.Length; i++) {
-			spinner.slots[i] = SeFill(Add<SpinnerSlot>("Slot" + i, spinner.transform));
+			spinner.slots[i] = Fill(Add<SpinnerSlot>("Slot" + i, spinner.transform));
 		}
 		Button("GetAll", spinner.transform, spinner.gameObject, "OnGetAll");
-		SeFill(spinner);
+		Fill(spinner);
 		spinner.oneKeyAllPopup = SePrefab<OneKeyAllPopupViewController>("Spinner/OneKeyAllPopup", c => {
 			c.p1 = Add<UIGridMid>("p1", c.transform).transform;
 			c.p2 = Add<UIGridMid>("p2", c.transform).transform;
 			c.itemsObject = new GameObject[9];
 			for (int i = 0; i < c.itemsObject.Length; i++) {
-				c.itemsObject[i] = SeFill(Add<SpinnerSlot>("Slot" + i, i < 5 ? c.p1 : c.p2)).gameObject;
+				c.itemsObject[i] = Fill(Add<SpinnerSlot>("Slot" + i, i < 5 ? c.p1 : c.p2)).gameObject;
 			}
 			ConfirmAndClose(c);
 		}).transform;
@@ -135,7 +134,7 @@ public static partial class Scenes {
 		Transform popups = SeScreen(out TopBarLogic top);
 		ChrisShopViewController chris = Add<ChrisShopViewController>("ChrisShopViewController", popups.parent);
 		chris.topBar = top;
-		SeFill(chris);
+		Fill(chris);
 		// The boxes and the gift weapon popup wait closed under Popups.
 		ChrisGiftBoxViewController gift = SeBox<ChrisGiftBoxViewController>("ChrisGiftBox", popups);
 		gift.chrisShopViewController = chris;
@@ -147,7 +146,7 @@ public static partial class Scenes {
 		score.itemObject = SeBoxItem(score.transform);
 		ChrisShopGiftWeapon weapon = SeBox<ChrisShopGiftWeapon>("ChrisShopGiftWeapon", popups);
 		Button("Buy", weapon.transform, weapon.gameObject, "OnBuy");
-		SeFill(weapon);
+		Fill(weapon);
 	}
 
 	// UI root, camera, top bar with a back button, and the Popups parent (under the camera).
@@ -158,7 +157,7 @@ public static partial class Scenes {
 		camera.AddComponent<UICamera>();
 		top = Add<TopBarLogic>("Top", camera.transform);
 		top.backBtn = Button("Back", top.transform, top.gameObject, "OnBack");
-		SeFill(top).loadingObject.SetActive(false);
+		Fill(top).loadingObject.SetActive(false);
 		Transform popups = Node("Popups", camera.transform).transform;
 		top.popupParents = new[] { popups };
 		return popups;
@@ -167,7 +166,7 @@ public static partial class Scenes {
 	// A popup prefab with its confirm (unless null) and close buttons; the object it reports to is
 	// set when it opens.
 	static Transform SeConfirm<T>(string path, string confirm = "OnConfirm") where T : MonoBehaviour {
-		return SePrefab<T>(path, c => ConfirmAndClose(c, confirm), "updateGameObject", "pushNotificationObject").transform;
+		return SePrefab<T>(path, c => ConfirmAndClose(c, confirm)).transform;
 	}
 
 	static GameObject SeLuckOfMoney() {
@@ -183,42 +182,17 @@ public static partial class Scenes {
 
 	// The hidden row a box clones for each thing it shows.
 	static GameObject SeBoxItem(Transform box) {
-		GameObject item = SeFill(Add<ChrisGiftResourceItem>("Item", Node("Items", box).transform)).gameObject;
+		GameObject item = Fill(Add<ChrisGiftResourceItem>("Item", Node("Items", box).transform)).gameObject;
 		item.SetActive(false);
 		return item;
 	}
 
 	// A prefab with component T on its root, its extra parts, then its widget fields filled.
-	static T SePrefab<T>(string path, Action<T> parts, params string[] skip) where T : MonoBehaviour {
+	static T SePrefab<T>(string path, Action<T> parts) where T : MonoBehaviour {
 		T c = Add<T>(typeof(T).Name, null);
 		parts(c);
-		SeFill(c, false, skip);
+		Fill(c);
 		Host.RegisterPrefab(path, c.gameObject);
-		return c;
-	}
-
-	static readonly Type[] SeWidgets = {
-		typeof(UILabel), typeof(UISprite), typeof(WeaponUIProgress), typeof(UIWeaponStarController), typeof(UICalcExpression),
-	};
-
-	// Gives every unset widget field of c (labels, sprites, bars, stars, plain objects; the parts of
-	// those too) a blank child named after the field.
-	static T SeFill<T>(T c, bool inner = false, params string[] skip) where T : Component {
-		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)) {
-			if (f.GetValue(c) != null || Array.IndexOf(skip, f.Name) >= 0) continue;
-			Type t = f.FieldType;
-			if (t == typeof(GameObject)) {
-				f.SetValue(c, Node(f.Name, c.transform));
-			} else if (inner && t == typeof(Transform)) {
-				f.SetValue(c, Node(f.Name, c.transform).transform);
-			} else if (Array.IndexOf(SeWidgets, t) >= 0) {
-				f.SetValue(c, SeFill(Node(f.Name, c.transform).AddComponent(t), true));
-			} else if (t.IsArray && Array.IndexOf(SeWidgets, t.GetElementType()) >= 0) {
-				Array a = Array.CreateInstance(t.GetElementType(), 6);
-				for (int i = 0; i < a.Length; i++) a.SetValue(Node(f.Name + i, c.transform).AddComponent(t.GetElementType()), i);
-				f.SetValue(c, a);
-			}
-		}
 		return c;
 	}
 }

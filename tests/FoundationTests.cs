@@ -9,11 +9,6 @@ public class FoundationTests {
 
 	static GameSetting gs => GameSetting.GetInstance();
 
-	static GameSetting Restart() {
-		World.ClearStatic(typeof(GameSetting), "mGameSetting");
-		return GameSetting.GetInstance();
-	}
-
 	static void SaveWithState(int state) {
 		gs.playerConfiguration.tutorialsState = state;
 		gs.save();
@@ -24,19 +19,19 @@ public class FoundationTests {
 		Resource start = gs.playerConfiguration.resource;
 		gs.playerConfiguration.tutorialsState = 49;
 		gs.addGold(50);
-		Assert.Equal(start.gold + 50, Restart().playerConfiguration.resource.gold);
+		Assert.Equal(start.gold + 50, World.Restart().playerConfiguration.resource.gold);
 		gs.reset();
 		Assert.Equal(start.gold, gs.playerConfiguration.resource.gold);
-		Assert.Equal(start.cash, Restart().playerConfiguration.resource.cash);
+		Assert.Equal(start.cash, World.Restart().playerConfiguration.resource.cash);
 	}
 
 	[Fact]
 	public void OldTutorialStatesLoadWithTheirPacks() {
 		SaveWithState(20);
-		Assert.Equal(15, Restart().playerConfiguration.tutorialsState);
+		Assert.Equal(15, World.Restart().playerConfiguration.tutorialsState);
 		Assert.Equal(100, gs.playerConfiguration.resource.cash);
 		SaveWithState(30);
-		Assert.Equal(28, Restart().playerConfiguration.tutorialsState);
+		Assert.Equal(28, World.Restart().playerConfiguration.tutorialsState);
 		Assert.True(gs.playerConfiguration.missionPrecess[0]);
 		Assert.Equal(866, gs.playerConfiguration.resource.cash);
 	}

@@ -1,17 +1,13 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static SceneParts;
 
 // Layout adapters, decorative animations, small widgets and the test tools, built as a scene would.
 [Collection("World")]
 public class LayoutTests {
 	public LayoutTests() { World.Reset(); }
 
-	static T Add<T>(string name, Transform parent = null) where T : Component {
-		var g = new GameObject(name);
-		if (parent != null) g.transform.parent = parent;
-		return g.AddComponent<T>();
-	}
 	static void Near(float want, float got) => Assert.Equal(want, got, 2);
 	static void Near(float x, float y, Vector3 got) { Near(x, got.x); Near(y, got.y); }
 

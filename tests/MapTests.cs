@@ -165,7 +165,7 @@ public class MapTests {
 		Host.PressKey(KeyCode.Escape);
 		Host.Step();
 		Assert.True(Called("OnExit"));
-		World.ClearStatic(typeof(GameSetting), "mGameSetting");
+		World.Restart();
 		Assert.Equal(7, PC.resource.gold);
 	}
 
@@ -401,7 +401,7 @@ public class MapTests {
 		Host.Click(setting.musicSwitch.gameObject);
 		Assert.Equal(SnipUISwitcher.MODE.off, setting.soundSwitch.mode);
 		Assert.Equal(0f, NGUITools.soundVolume);
-		World.ClearStatic(typeof(GameSetting), "mGameSetting");
+		World.Restart();
 		Assert.False(PC.isSoundOn || PC.isMusicOn);
 		Host.PressKey(KeyCode.Escape);
 		Host.Step(2);

@@ -7,7 +7,6 @@ using Xunit;
 public class MissionTests {
 	public MissionTests() {
 		World.Reset();
-		LevelController.nextMission = null;
 	}
 
 	static GameSetting Gs => GameSetting.GetInstance();
@@ -35,8 +34,7 @@ public class MissionTests {
 		return Story;
 	}
 
-	static List<FSMZombieAI> Live() =>
-		GameObject.FindGameObjectsWithTag("ZombieEnemy").Select(g => g.GetComponent<FSMZombieAI>()).Where(z => z.isLive).ToList();
+	static List<FSMZombieAI> Live() => FSMZombieAI.liveZombies().ToList();
 
 	// Shoots every living zombie in the head each simulated second until the story ends.
 	static void KillAll(StoryController story) {
@@ -172,7 +170,7 @@ public class MissionTests {
 		Assert.Equal(197f, aim.localPosition.x);
 		Assert.Equal(0f, NGUITools.soundVolume);
 		Assert.False(Player.musicSource.enabled);
-		World.ClearStatic(typeof(GameSetting), "mGameSetting");
+		World.Restart();
 		Assert.True(Gs.playerConfiguration.isLeftHandAim);
 		Assert.False(Gs.playerConfiguration.isSoundOn || Gs.playerConfiguration.isMusicOn);
 		Assert.Equal(0.8, Gs.playerConfiguration.sensitivity, 3);

@@ -52,7 +52,7 @@ public class ScoreTests {
 		Host.Run(2.5f);
 		Assert.Equal("584", Text("Cash/Value"));
 		Assert.True(GameObject.Find("TouchToContinue").activeSelf);
-		World.ClearStatic(typeof(GameSetting), "mGameSetting");
+		World.Restart();
 		Assert.Equal(cash0 + 504, GameSetting.GetInstance().playerConfiguration.resource.cash);
 		Tap("Background");
 		Host.Run(1);

@@ -8,7 +8,6 @@ using Xunit;
 public class ShopEquipTests {
 	public ShopEquipTests() {
 		World.Reset();
-		LevelController.GetInstance().transmitObject = null;
 	}
 
 	static GameSetting GS => GameSetting.GetInstance();
@@ -33,11 +32,6 @@ public class ShopEquipTests {
 	}
 	static T[] Cells<T>(UIGrid grid) => grid.GetComponentsInChildren<T>();
 	static string Top => GameObject.Find("Top").GetComponent<TopBarLogic>().goldLabel.text + "/" + GameObject.Find("Top").GetComponent<TopBarLogic>().cashLabel.text;
-	// The settings as the next start reads them.
-	static GameSetting Reloaded() {
-		World.ClearStatic(typeof(GameSetting), "mGameSetting");
-		return GS;
-	}
 	static void NoErrors() => Assert.DoesNotContain(Host.Log, l => l.Contains("Exception") || l.Contains("no receiver"));
 
 	[Fact]
@@ -82,7 +76,7 @@ public class ShopEquipTests {
 		Assert.Equal("10/3500", Top);
 		// Bought gear goes on when its slot is empty; all of it is saved.
 		Assert.Equal("500001", GS.playerConfiguration.bulletProof.itemId);
-		Assert.Equal(8, Reloaded().getPackItemNum("300001"));
+		Assert.Equal(8, World.Restart().getPackItemNum("300001"));
 		Assert.Equal(3500, GS.playerConfiguration.resource.cash);
 		Assert.Equal("500001", GS.playerConfiguration.bulletProof.itemId);
 		NoErrors();
@@ -159,7 +153,7 @@ public class ShopEquipTests {
 		Assert.Equal(AK, GS.mainWeapon);
 		Assert.False(cells[1].rightBtn.activeSelf);
 		Assert.Equal("AK47_2", equip.slotFrames.Find("mainWeaponSlot/icon").GetComponent<UISprite>().spriteName);
-		Assert.Equal("20002", Reloaded().mainWeapon.id);
+		Assert.Equal("20002", World.Restart().mainWeapon.id);
 		NoErrors();
 	}
 
@@ -190,7 +184,7 @@ public class ShopEquipTests {
 		Tap(cells[1], "buyBtn");
 		Tap(Popup<ShopItemBuyConfirm>(), "Confirm");
 		Tap(cells[1], "equipBtn");
-		Assert.Equal("300002", Reloaded().playerConfiguration.grenade.itemId);
+		Assert.Equal("300002", World.Restart().playerConfiguration.grenade.itemId);
 		Assert.Equal(5, GS.getPackItemNum("300002"));
 		Assert.Equal(1000, GS.playerConfiguration.resource.cash);
 		NoErrors();
@@ -211,7 +205,7 @@ public class ShopEquipTests {
 		Assert.Equal("itemSlot2", equip.lastForceSlotName);
 		Assert.False(slot.transform.Find("lock").gameObject.activeSelf);
 		Assert.Equal("10/500", Top);
-		Assert.Equal(1, Reloaded().playerConfiguration.itemSlots[2].unlockState);
+		Assert.Equal(1, World.Restart().playerConfiguration.itemSlots[2].unlockState);
 	}
 
 	[Fact]
@@ -243,7 +237,7 @@ public class ShopEquipTests {
 		Tap(Cells<EquipCharacterCell>(equip.grid)[2], "btn");
 		Tap(Popup<ShopCharacterBuyConfirm>(), "Confirm");
 		Assert.NotNull(Popup<LuckOfMoneyController>());
-		Assert.Equal("", Reloaded().playerConfiguration.bulletProof.itemId);
+		Assert.Equal("", World.Restart().playerConfiguration.bulletProof.itemId);
 		Assert.Equal(WC.gloves[2].id, GS.playerConfiguration.glove.itemId);
 		NoErrors();
 	}
@@ -278,7 +272,7 @@ public class ShopEquipTests {
 		Assert.Equal("star", ak.weaponStarController.stars[0].spriteName);
 		equip.showBuyConfirm(AK);
 		Tap(Popup<BuyConfirmLogic>(), "Confirm");
-		Assert.Equal(1, Reloaded().weaponWithId("20002").level);
+		Assert.Equal(1, World.Restart().weaponWithId("20002").level);
 		Assert.NotNull(Popup<LuckOfMoneyController>());
 		NoErrors();
 	}
@@ -324,7 +318,7 @@ public class ShopEquipTests {
 		Assert.Same(AK, GS.mainWeapon);
 		Assert.Same(M24, GS.secondWeapon);
 		Assert.Equal("M24", Popup<ChooseEquipIndexController>().rightSprite.spriteName);
-		Assert.Equal("20001", Reloaded().secondWeapon.id);
+		Assert.Equal("20001", World.Restart().secondWeapon.id);
 		NoErrors();
 	}
 
@@ -364,7 +358,7 @@ public class ShopEquipTests {
 		// A new wheel, every prize on it again.
 		Assert.Equal("45", spinner.getAllPriceLabel.text);
 		Assert.Equal(9, spinner.slots.Count(s => s.gameObject.activeSelf));
-		Assert.Equal(65, Reloaded().playerConfiguration.resource.gold);
+		Assert.Equal(65, World.Restart().playerConfiguration.resource.gold);
 		Assert.Equal(1, GS.getPackItemNum(WC.timeFreeze.id));
 		NoErrors();
 	}
@@ -397,7 +391,7 @@ public class ShopEquipTests {
 		Assert.False(gift);
 		Assert.Equal("2", chris.treeLabel.text);
 		Assert.Equal("1", chris.hatLabel.text);
-		Assert.Equal(2, Reloaded().playerConfiguration.chrisResource.tree);
+		Assert.Equal(2, World.Restart().playerConfiguration.chrisResource.tree);
 
 		ChrisItemBoxViewController box = Popups.Find("ChrisItemBox").GetComponent<ChrisItemBoxViewController>();
 		box.gameObject.SetActive(true);
@@ -436,7 +430,7 @@ public class ShopEquipTests {
 		Assert.Equal("*3", box.GetComponentsInChildren<ChrisGiftResourceItem>().Single().num.text);
 		Assert.Equal(0, GS.playerConfiguration.chrisResource.snow);
 		box.OnClose();
-		Assert.Equal(3, Reloaded().playerConfiguration.chrisResource.snow);
+		Assert.Equal(3, World.Restart().playerConfiguration.chrisResource.snow);
 	}
 
 	[Fact]

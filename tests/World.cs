@@ -20,6 +20,12 @@ public static class World {
 		Scenes.RegisterAll();
 	}
 
+	// The settings as the next start reads them.
+	public static GameSetting Restart() {
+		ClearStatic(typeof(GameSetting), "mGameSetting");
+		return GameSetting.GetInstance();
+	}
+
 	public static void ClearStatic(System.Type type, string field) {
 		type.GetField(field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, null);
 	}
