@@ -9,7 +9,8 @@ using UnityEngine;
 // prints what the screen shows; typed commands stand in for taps and keys.
 public static class Program {
 	const string Help = "commands: <Function> [number] (a button's function, e.g. OnShop, OnShowMissionInfo 3, OnClose),"
-		+ " show <object> (opens a hidden panel, e.g. PanelSettingController), back (Escape key), step N, quit;"
+		+ " show <object> (opens a hidden panel, e.g. PanelSettingController), device <message> <value> (an update* message of the device SDK,"
+		+ " e.g. device updateIMSI MM), back (Escape key), step N, quit;"
 		+ " in a mission: fire, head N, body N, zombies, reload, aim, switch, grenade, item N, pause, continue, exit, buy";
 
 	public static void Main() {
@@ -25,11 +26,18 @@ public static class Program {
 			string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0) continue;
 			if (words[0] == "quit") break;
-			if (MissionCommand(line)) continue;
+			if (MissionCommand(line)) {
+				DeviceCalls();
+				continue;
+			}
 			int number = 0;
 			bool hasNumber = words.Length > 1 && int.TryParse(words[1], out number);
 			if (words[0] == "back") {
 				Host.PressKey(KeyCode.Escape);
+			} else if (words[0] == "device") {
+				// Only the device's settings: pay results and gift currency come from billing, which answers unpaid.
+				if (words.Length < 3 || !words[1].StartsWith("update")) Console.WriteLine("device sends an update* message with its value, e.g. device updateIMSI MM");
+				else GameObject.Find("SomeCallBacks").SendMessage(words[1], words[2]);
 			} else if (words[0] == "show" && words.Length > 1) {
 				GameObject hidden = Host.Objects.FirstOrDefault(g => g.name == words[1]);
 				if (hidden == null) Console.WriteLine("no object " + words[1]);
@@ -54,7 +62,7 @@ public static class Program {
 			if (!go.activeInHierarchy) continue;
 			foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>()) {
 				if (mb.GetType().GetMethod(function, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null
-					&& !(mb is UIButtonMessage)) {
+					&& !(mb is UIButtonMessage) && !(mb is SomeCallBacks)) {
 					return go;
 				}
 			}
@@ -80,7 +88,7 @@ public static class Program {
 		case "head":
 		case "body":
 			if (w[0] != "fire") {
-				if (n >= zombies.Length) {
+				if (n < 0 || n >= zombies.Length) {
 					Console.WriteLine("no zombie " + n);
 					return true;
 				}
@@ -95,7 +103,13 @@ public static class Program {
 		case "aim": ui.OnAim(); break;
 		case "switch": ui.OnSwipWeapon(); break;
 		case "grenade": Host.Click(ui.grenadeBtnObject); break;
-		case "item": Host.Click(ui.itemSlots[n].gameObject); break;
+		case "item":
+			if (n < 0 || n >= ui.itemSlots.Length) {
+				Console.WriteLine("no item slot " + n);
+				return true;
+			}
+			Host.Click(ui.itemSlots[n].gameObject);
+			break;
 		case "pause": ui.OnPause(); break;
 		case "continue":
 		case "exit":
@@ -128,9 +142,18 @@ public static class Program {
 		return true;
 	}
 
-	static int logShown;
+	static int logShown, callsShown;
+
+	// The device SDK calls made since the last look (billing asked, nothing granted).
+	static void DeviceCalls() {
+		foreach (string call in ThirdPartUtil.calls.Skip(callsShown)) {
+			Console.WriteLine("device: " + call);
+		}
+		callsShown = ThirdPartUtil.calls.Count;
+	}
 
 	static void Show() {
+		DeviceCalls();
 		foreach (string log in Host.Log.Skip(logShown).Where(l => l.Contains("Exception") || l.StartsWith("Level"))) {
 			Console.WriteLine("! " + log.Split('\n')[0]);
 		}
@@ -156,6 +179,16 @@ public static class Program {
 			}
 			Console.WriteLine("  buttons: " + string.Join(", ", on));
 		}
+		ScoreController score = GameObject.Find("Score")?.GetComponent<ScoreController>();
+		if (score != null) {
+			Console.WriteLine("  mission " + (score.missionSuccessOrFailSprite.spriteName == "score_mission_success" ? "success" : "failed")
+				+ "  rank " + (score.rankGameObject.activeSelf ? score.rankSprite.spriteName.Replace("score_", "") : "-")
+				+ "  kills " + Shown(score.kills) + "  head shots " + Shown(score.headshots) + "  time " + Shown(score.missionTime)
+				+ "  gold " + Shown(score.goldSlot.label) + "  cash " + Shown(score.cashSlot.label) + "  level " + Shown(score.levelSprite));
+			foreach (GameObject panel in new[] { score.levelUpNotificationObject, score.exMissionRewardObject }) {
+				if (panel.activeSelf) Console.WriteLine("  panel " + Describe(panel.transform));
+			}
+		}
 		GameObject profile = GameObject.Find("Profile");
 		if (profile != null) Console.WriteLine("  " + Describe(profile.transform));
 		GameObject popups = GameObject.Find("Popups");
@@ -164,6 +197,11 @@ public static class Program {
 				if (t.gameObject.activeSelf) Console.WriteLine("  popup " + Describe(t));
 			}
 		}
+	}
+
+	// A label's text while it is on screen, else "-".
+	static string Shown(UILabel l) {
+		return l.gameObject.activeInHierarchy && !string.IsNullOrEmpty(l.text) ? l.text : "-";
 	}
 
 	// An object's name, its labels' texts and its switches' states.

@@ -15,4 +15,12 @@ public static partial class Scenes {
 		RegisterMission();
 		RegisterLayout();
 	}
+
+	// Every scene holds the device's receiver: loads destroy kept objects, so one per scene.
+	static void Scene(string name, System.Action build) {
+		Host.RegisterScene(name, () => {
+			build();
+			new GameObject("SomeCallBacks").AddComponent<SomeCallBacks>();
+		});
+	}
 }

@@ -5,10 +5,10 @@ using static SceneParts;
 // loading scene between scenes, and the profile screen. Blank art.
 public static partial class Scenes {
 	static partial void RegisterMap() {
-		Host.RegisterScene("FirstLoad", BuildFirstLoad);
-		Host.RegisterScene("GamePanel", BuildGamePanel);
-		Host.RegisterScene(LevelController.LoadingScene, BuildLoading);
-		Host.RegisterScene("profile", BuildProfile);
+		Scene("FirstLoad", BuildFirstLoad);
+		Scene("GamePanel", BuildGamePanel);
+		Scene(LevelController.LoadingScene, BuildLoading);
+		Scene("profile", BuildProfile);
 	}
 
 	static void BuildFirstLoad() {

@@ -13,7 +13,7 @@ public static partial class Scenes {
 			names.Add(m.scen);
 		}
 		foreach (string name in names) {
-			Host.RegisterScene(name, BuildMission);
+			Scene(name, BuildMission);
 		}
 	}
 

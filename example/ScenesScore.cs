@@ -9,7 +9,7 @@ public static partial class Scenes {
 	public const string ScoreScene = "Score";
 
 	static partial void RegisterScore() {
-		Host.RegisterScene(ScoreScene, BuildScore);
+		Scene(ScoreScene, BuildScore);
 	}
 
 	static void BuildScore() {

@@ -7,11 +7,11 @@ using static SceneParts;
 // after it, and the cells and popups it instantiates as registered prefabs. Blank art.
 public static partial class Scenes {
 	static partial void RegisterShopEquip() {
-		Host.RegisterScene("shop", BuildShop);
-		Host.RegisterScene("Equip", BuildEquip);
-		Host.RegisterScene("weapon", BuildWeapon);
-		Host.RegisterScene("Spinner", BuildSpinner);
-		Host.RegisterScene("ChrisWeapon", BuildChrisWeapon);
+		Scene("shop", BuildShop);
+		Scene("Equip", BuildEquip);
+		Scene("weapon", BuildWeapon);
+		Scene("Spinner", BuildSpinner);
+		Scene("ChrisWeapon", BuildChrisWeapon);
 	}
 
 	static void BuildShop() {

@@ -9,6 +9,12 @@ public class FoundationTests {
 
 	static GameSetting gs => GameSetting.GetInstance();
 
+	// The device's receiver of the start scene.
+	static GameObject Device() {
+		Application.LoadLevel("FirstLoad");
+		return GameObject.Find("SomeCallBacks");
+	}
+
 	static void SaveWithState(int state) {
 		gs.playerConfiguration.tutorialsState = state;
 		gs.save();
@@ -77,7 +83,7 @@ public class FoundationTests {
 		Assert.Equal(before.gold, gs.playerConfiguration.resource.gold);
 		Assert.Equal(before.cash, gs.playerConfiguration.resource.cash);
 
-		new GameObject("callbacks").AddComponent<SomeCallBacks>().SendMessage("PaySuccess", payment.sku);
+		Device().SendMessage("PaySuccess", payment.sku);
 		// the first purchase also brings the first-purchase bonus of 40 gold
 		Assert.Equal(before.gold + payment.resource.gold + 40, gs.playerConfiguration.resource.gold);
 		Assert.True(gs.playerConfiguration.isRMBPlayer);
@@ -90,8 +96,7 @@ public class FoundationTests {
 
 	[Fact]
 	public void DeviceCallbacksChangeSettings() {
-		GameObject callbacks = new GameObject("callbacks");
-		callbacks.AddComponent<SomeCallBacks>();
+		GameObject callbacks = Device();
 		TopBar top = new GameObject("Top").AddComponent<TopBar>();
 		int cash = gs.playerConfiguration.resource.cash;
 		callbacks.SendMessage("AddGiftGold", "100");

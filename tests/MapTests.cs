@@ -16,6 +16,7 @@ public class MapTests {
 	static string Money => Top.goldLabel.text + "/" + Top.cashLabel.text;
 	static T Popup<T>() where T : Component => GameObject.Find("Popups").GetComponentsInChildren<T>().FirstOrDefault();
 	static int[] Missions => GameObject.Find("MapButtons").GetComponentsInChildren<MapButton>().Select(b => b.missionIndex).ToArray();
+	static GameObject Device => GameObject.Find("SomeCallBacks");
 	static bool Called(string call) => ThirdPartUtil.calls.Contains(call);
 	static void Tap(Component c, string button) => Host.Click(c.transform.Find(button).gameObject);
 	static void NoErrors() => Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
@@ -44,6 +45,34 @@ public class MapTests {
 		Assert.Equal(new[] { "Tutorials_Story_0" }, GameObject.Find("MapButtons").GetComponentsInChildren<MapButton>().Select(b => b.name));
 		Assert.True(Map.fromFirstLoadObject.activeSelf);
 		NoErrors();
+	}
+
+	// The start with typed commands: the device's settings, billing asked, refused numbers, the score.
+	[Fact]
+	public void Job1_TheExampleTakesCommandsAndPrintsWhatTheScreenShows() {
+		string home = System.Environment.GetEnvironmentVariable("HOME");
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter output = new System.IO.StringWriter();
+		System.Environment.SetEnvironmentVariable("HOME", System.IO.Directory.CreateTempSubdirectory().FullName);
+		string kills = string.Concat(Enumerable.Repeat("step 60\nhead 0\n", 6));
+		System.Console.SetIn(new System.IO.StringReader("device updateIMSI MM\nOnShowBigPack\nOnBuy\ndevice PaySuccess ft_zas_bigpack_1\n"
+			+ "OnStartStory 0\nhead -1\nitem 9\n" + kills + "step 200\nquit\n"));
+		System.Console.SetOut(output);
+		try {
+			Program.Main();
+		} finally {
+			System.Console.SetOut(console);
+			System.Environment.SetEnvironmentVariable("HOME", home);
+			Host.SavePath = null;
+		}
+		string shown = output.ToString();
+		Assert.Contains("popup BigPackViewController(Clone): BuyGetLong=Tap to Buy for 20 yuan", shown);
+		Assert.Contains("device: PurchasePay ft_zas_bigpack_1", shown);
+		Assert.Contains("device sends an update* message", shown);
+		Assert.Contains("no zombie -1", shown);
+		Assert.Contains("no item slot 9", shown);
+		Assert.Contains("mission success  rank S  kills 3  head shots 3", shown);
+		Assert.Equal(25, PC.resource.gold); // 10 at the start and the kills' 15: nothing paid
 	}
 
 	[Fact]
@@ -302,12 +331,12 @@ public class MapTests {
 
 	[Fact]
 	public void Job10_PaidOffersCallBillingWhichGrantsNothing() {
-		GS.IMSI = "MM";
 		PC.cnWeaponRecommendStartTime = (System.DateTime.Now.ToLocalTime().Ticks - 10 * System.TimeSpan.TicksPerSecond).ToString();
 		PC.specialOffStartTime = PC.cnWeaponRecommendStartTime;
 		PC.specialOffDurationMin = 60;
 		PC.resource = new Resource(5, 50);
 		GameEntry map = Open();
+		Device.SendMessage("updateIMSI", "MM");
 		int packs = GS.userPack.pack.Length;
 		map.OnSpecialOff();
 		map.OnShowBigPack();
@@ -350,7 +379,7 @@ public class MapTests {
 	public void Job10_OnlyTheDevicesPaySuccessGrantsTheSpecialOffer() {
 		PC.resource = new Resource(0, 0);
 		Open();
-		new GameObject("Callbacks").AddComponent<SomeCallBacks>().SendMessage("PaySuccess", "ft_zas_special_1");
+		Device.SendMessage("PaySuccess", "ft_zas_special_1");
 		Assert.Equal("100/25000", Money);
 	}
 

@@ -110,8 +110,7 @@ public class ShopEquipTests {
 		Assert.Equal("10/500", Top);
 		Assert.False(GS.playerConfiguration.isRMBPlayer);
 
-		GameObject device = new GameObject("SomeCallBacks");
-		device.AddComponent<SomeCallBacks>();
+		GameObject device = GameObject.Find("SomeCallBacks");
 		device.SendMessage("PaySuccess", cell.payment.sku);
 		// 20 gold, the first-purchase bonus (40 gold, 3 of each item, a glove) and the day's first
 		// paid yuan (5000 cash).
