@@ -6,13 +6,11 @@ public static partial class Scenes {
 	static partial void RegisterShopEquip();
 	static partial void RegisterScore();
 	static partial void RegisterMission();
-	static partial void RegisterLayout();
 
 	public static void RegisterAll() {
 		RegisterMap();
 		RegisterShopEquip();
 		RegisterScore();
 		RegisterMission();
-		RegisterLayout();
 	}
 }

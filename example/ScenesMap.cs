@@ -14,12 +14,22 @@ public static partial class Scenes {
 	static void BuildFirstLoad() {
 		GameObject go = new GameObject("FirstLoad");
 		go.AddComponent<FirstLoadSceneCtr>();
-		Fill(go.AddComponent<FirstLoadPointAnimation>(), 3);
+		// The dots start hidden; the animation shows them one by one within the second the scene is held.
+		FirstLoadPointAnimation dots = Fill(go.AddComponent<FirstLoadPointAnimation>(), 3);
+		dots.pointAnimationDuration = 1;
+		foreach (UISprite dot in dots.loadingPoint) {
+			dot.gameObject.SetActive(false);
+		}
 	}
 
-	// Script-free: it goes on to the scene LevelController was asked for.
+	// The loading image fitted to the screen and the part at its bottom; it goes on to the scene
+	// LevelController was asked for.
 	static void BuildLoading() {
-		new GameObject("Loading");
+		UIRoot root = Add<UIRoot>("Loading");
+		LoadingImageScaler image = Add<LoadingImageScaler>("Image", root.transform);
+		image.root = root;
+		image.bounds = new Vector2(1024, 768);
+		Add<LoadingFixDownPosition>("Bottom", root.transform).anchor = image.transform;
 		LevelController.GetInstance().continueAfterLoading();
 	}
 
@@ -34,9 +44,18 @@ public static partial class Scenes {
 		Transform root = new GameObject("UI Root").transform;
 		GameEntry e = Add<GameEntry>("PanelLogic", root);
 		e.root = root.gameObject.AddComponent<UIRoot>();
+		e.root.manualHeight = 480;
 		Transform map = Node("Map", root).transform;
+		map.gameObject.AddComponent<FixMapScale>().root = e.root;
 		Transform popups = Node("Popups", root).transform;
+		// The draggable map panel with the map image; the mission buttons follow it.
+		UIPanel mapPanel = Add<UIPanel>("MapPanel", map);
+		mapPanel.gameObject.AddComponent<SprintDraggablePanel>();
+		FixMapPanelClip clip = mapPanel.gameObject.AddComponent<FixMapPanelClip>();
+		clip.map = Node("MapImage", mapPanel.transform);
+		clip.map.transform.localScale = new Vector3(1136, 640, 1);
 		e.mapButtonPanel = Node("MapButtons", map).transform;
+		e.mapButtonPanel.gameObject.AddComponent<MapButtonPanelPosition>().followTarget = mapPanel.transform;
 		e.missionInfoParent = e.specialOffParent = popups;
 
 		// The fixed map buttons sit in a row below the area where mission buttons are placed.
@@ -46,6 +65,9 @@ public static partial class Scenes {
 		e.goldenBarBtn = MapParts.RowButton("GoldenBar", map, e.gameObject, "OnPushToBank", 80);
 		e.chrisObject = MapParts.RowButton("Chris", map, e.gameObject, "OnPushToChris", 240);
 		e.chrisSigns = new[] { Node("ChrisSign", e.chrisObject.transform) };
+		GameObject endless = MapParts.RowButton("Endless", map, e.gameObject, "OnEndlessSniper", 400);
+		e.goldenBarBtn.AddComponent<GoldenBarRotation>();
+		e.bankBtn.AddComponent<MapBankRotation>();
 		e.specialOffBtn = Button("SpecialOff", map, e.gameObject, "OnSpecialOff");
 		e.dailyTaskBtn = Button("DailyTasks", map, e.gameObject, "OnDailyTasks");
 		MapParts.Off(e.dailyTaskBtn.AddComponent<TweenScale>());
@@ -53,8 +75,19 @@ public static partial class Scenes {
 		MapParts.Off(e.onlineRewardBtn.AddComponent<TweenRotation>());
 		e.newSprite = Add<UISprite>("NewWeaponSign", map);
 		Fill(Add<CNWeaponRecommendBtn>("CNWeaponRecommendBtn", map)).gameEntry = e;
-		Add<BigPackBtnViewController>("BigPackBtn", map);
-		Add<CNOneMaoRecommendBtn>("OneMaoBtn", map);
+		GameObject[] right = {
+			e.specialOffBtn, e.dailyTaskBtn, e.onlineRewardBtn,
+			Add<BigPackBtnViewController>("BigPackBtn", map).gameObject, Add<CNOneMaoRecommendBtn>("OneMaoBtn", map).gameObject
+		};
+		// The right-side buttons stack below the top bar, the hidden ones leaving no gap.
+		GamePanelRightGrid grid = Add<GamePanelRightGrid>("RightGrid", map);
+		grid.startY = -140;
+		grid.height = 70;
+		grid.cellList = new GamePanelRightGridCell[right.Length];
+		for (int i = 0; i < right.Length; i++) {
+			grid.cellList[i] = right[i].AddComponent<GamePanelRightGridCell>();
+			grid.cellList[i].index = i;
+		}
 		e.spinnerNewSignObject = Node("SpinnerNewSign", e.spinnerBtn.transform);
 		e.spinnerBtn.SetActive(false);
 		foreach (string name in new[] { "clickMask", "fromFirstLoadObject", "vungleButton", "vungleGold", "vungleGoldFlyObject", "vungleGoldWord" }) {
@@ -65,6 +98,7 @@ public static partial class Scenes {
 		e.topBarLogic.popupParents = new[] { popups };
 		e.topBarGoldObject = e.topBarLogic.goldLabel.gameObject;
 		e.topBarCashObject = e.topBarLogic.cashLabel.gameObject;
+		Fill(e.topBarLogic.loadingObject.AddComponent<GamePanelUILoading>());
 		Fill(Add<PlayerTutorialsController>("PlayerTutorials", root)).chrisHint.SetActive(false);
 
 		// Mission buttons and the debug list.
@@ -94,7 +128,8 @@ public static partial class Scenes {
 		e.onlineRewardObject = MapParts.Popup<OnlineRewardsViewController>("OnCollect").gameObject;
 		e.failRecommendObject = MapParts.Popup<FailRecommendViewController>("OnConfirm").gameObject;
 		e.endlessSniperMissionGameObject = MapParts.Popup<EndlessSniperMissionViewController>().gameObject;
-		e.endlessSniperMissionGameObject.transform.localPosition = new Vector3(400, -280, 0);
+		// GameEntry keeps mission buttons away from the endless popup's place: the Endless button's.
+		e.endlessSniperMissionGameObject.transform.localPosition = endless.transform.localPosition;
 		e.cnWeaponRecommendPopupGameObject = MapParts.Popup<CNWeaponRecommendViewController>("OnBuy").gameObject;
 		BigPackViewController bigPack = MapParts.Popup<BigPackViewController>("OnBuy");
 		Add<BuyGetLongController>("BuyGetLong", bigPack.transform).money = "20";
@@ -117,6 +152,8 @@ public static partial class Scenes {
 		daily.buyDoubleDailyRewardObject = buyDouble.gameObject;
 		e.dailyRewardObject = daily.gameObject;
 		PanelSettingController setting = MapParts.Dialog<PanelSettingController>(popups, "OnMore", "OnAbout");
+		Object.DestroyImmediate(setting.moreGameBtn);
+		setting.moreGameBtn = setting.transform.Find("OnMore").gameObject;
 		setting.soundSwitch = Switch("Sound", setting, "OnUpdateSound");
 		setting.musicSwitch = Switch("Music", setting, "OnUpdateMusic");
 	}

@@ -59,7 +59,7 @@ public static partial class Scenes {
 		Button("Close", up.transform, up.gameObject, "OnClose");
 		LevelupItemController item = new GameObject("LevelupItem").AddComponent<LevelupItemController>();
 		item.itemSprite = Add<UISprite>("Icon", item.transform);
-		item.itemSprite.gameObject.AddComponent<ScaleToFitBound>();
+		item.itemSprite.gameObject.AddComponent<ScaleToFitBound>().bounds = new Vector2(100, 60);
 		item.numLabel = Add<UILabel>("Num", item.transform);
 		Host.RegisterPrefab("Score/LevelupItem", item.gameObject);
 		up.originalItem = item.gameObject;

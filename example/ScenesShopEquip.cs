@@ -23,6 +23,9 @@ public static partial class Scenes {
 		shop.itemsBtnSprite = Button("Items", popups.parent, shop.gameObject, "OnItems").AddComponent<UISprite>();
 		shop.bankBtnSprite = Button("Bank", popups.parent, shop.gameObject, "OnBank").AddComponent<UISprite>();
 		shop.panel = Add<UIPanel>("Panel", popups.parent);
+		FixShopTablePanel fix = shop.panel.gameObject.AddComponent<FixShopTablePanel>();
+		fix.root = popups.parent.parent.GetComponent<UIRoot>();
+		fix.fixedX = 200;
 		shop.grid = Add<UIGrid>("Grid", shop.panel.transform);
 		shop.grid.arrangement = UIGrid.Arrangement.Vertical;
 		shop.grid.cellHeight = 100;
@@ -57,6 +60,7 @@ public static partial class Scenes {
 		}
 		equip.forceSign = Add<UISprite>("ForceSign", popups.parent).transform;
 		equip.grid = Add<UIGrid>("Grid", Add<UIPanel>("Panel", popups.parent).transform);
+		equip.grid.transform.parent.gameObject.AddComponent<FixEquipTablePanel>().fixedWidth = 16;
 		equip.grid.arrangement = UIGrid.Arrangement.Vertical;
 		equip.grid.cellHeight = 100;
 		equip.weaponCell = SePrefab<EquipTableWeaponCell>("Equip/EquipTableWeaponCell", c => {
@@ -97,6 +101,23 @@ public static partial class Scenes {
 		weapon.unlockRightSlotPriceLabel = Add<UILabel>("price", weapon.unlockRightSlot.transform);
 		weapon.unlockRightSlot.SetActive(false);
 		Fill(weapon);
+		FixProgressBarHighlight high = Add<FixProgressBarHighlight>("Highlight", weapon.damageProgress.transform);
+		high.archor = weapon.damageProgress.bar;
+		high.delta = 4;
+		Add<UILabel>("NextLevelDamage", weapon.damageProgress.nextLevelBar).gameObject.AddComponent<NextLevelDamageShake>();
+		// A hidden holder per weapon, named after it; the screen shows the current weapon's, which
+		// loads its model (weapon/<name>) the first time.
+		weapon.models = Node("Models", weapon.transform).transform;
+		foreach (UserWeapon w in GameSetting.GetInstance().weapons) {
+			Prefab("weapon/" + w.name, () => {
+				Renderer body = Add<Renderer>(w.name, null);
+				body.sharedMaterial = new Material(Shader.Find("Mobile/Diffuse"));
+				return body.gameObject;
+			});
+			GameObject holder = Node(w.name, weapon.models, false);
+			holder.AddComponent<WeaponUIBlink>();
+			holder.AddComponent<AsyncLoadWeapon>();
+		}
 		weapon.chooseEquipIndex = SePrefab<ChooseEquipIndexController>("weapon/ChooseEquipIndex", c => {
 			Button("Left", c.transform, c.gameObject, "OnSelectLeft");
 			Button("Right", c.transform, c.gameObject, "OnSelectRight");

@@ -13,6 +13,8 @@ public class WeaponManagerLogic : MonoBehaviour {
 
 	public UILabel nameLabel;
 	public UISprite weaponSprite;
+	// A model holder per weapon, named after it; only the current weapon's is shown.
+	public Transform models;
 	public UIWeaponStarController star;
 	public UILabel damageLabel;
 	public WeaponUIProgress damageProgress;
@@ -57,6 +59,9 @@ public class WeaponManagerLogic : MonoBehaviour {
 		}
 		nameLabel.text = weapon.showName;
 		weaponSprite.spriteName = weapon.name;
+		foreach (Transform model in models) {
+			model.gameObject.SetActive(model.name == weapon.name);
+		}
 		star.setStar(weapon.maxLevel, weapon.level);
 		damageLabel.text = weapon.Rdamage.ToString();
 		damageProgress.rate = weapon.Rdamage;
