@@ -3,7 +3,8 @@ using UnityEngine;
 using Xunit;
 using static SceneParts;
 
-// Layout adapters, decorative animations, small widgets and the test tools, built as a scene would.
+// Layout adapters and animations on the objects of the scenes that hold them; the widgets and test
+// tools no screen holds, built by hand.
 [Collection("World")]
 public class LayoutTests {
 	public LayoutTests() { World.Reset(); }
@@ -11,66 +12,43 @@ public class LayoutTests {
 	static void Near(float want, float got) => Assert.Equal(want, got, 2);
 	static void Near(float x, float y, Vector3 got) { Near(x, got.x); Near(y, got.y); }
 
+	// The map of a player past the tutorials.
+	static GameEntry Map() {
+		GameSetting.GetInstance().playerConfiguration.tutorialsState = 49;
+		Application.LoadLevel("GamePanel");
+		Host.Step(2);
+		return GameObject.Find("PanelLogic").GetComponent<GameEntry>();
+	}
+
+	static string Shown(GameObject[] gs) => string.Concat(gs.Select(g => g.activeSelf ? "1" : "0"));
+
 	[Fact]
-	public void Job1_PanelsTextAndScaleFitTheRootAndFollowTheScreen() {
-		UIRoot root = Add<UIRoot>("UI Root");
-		root.manualHeight = 480;
-		Transform r = root.transform;
-		UIPanel shop = Add<UIPanel>("Shop", r), equip = Add<UIPanel>("Equip", r), map = Add<UIPanel>("Map", r);
-		var shopFix = shop.gameObject.AddComponent<FixShopTablePanel>();
-		shopFix.root = root;
-		shopFix.fixedX = 100;
-		equip.gameObject.AddComponent<FixEquipTablePanel>().fixedWidth = 16;
-		var label = Add<UILabel>("Text", r);
-		label.gameObject.AddComponent<FixTextWidth>().delta = -20;
-		var scale = Add<FixMapScale>("Scale", r);
-		scale.root = root;
-		var drag = map.gameObject.AddComponent<SprintDraggablePanel>();
-		var clip = map.gameObject.AddComponent<FixMapPanelClip>();
-		clip.map = new GameObject("MapBg");
-		clip.map.transform.localScale = new Vector3(1000, 600, 1);
-		var image = Add<LoadingImageScaler>("Image", r);
-		image.root = root;
-		image.bounds = new Vector2(1200, 600);
-
+	public void Job1_MapPanelFitsTheScreenAndTheMissionButtonsFollowIt() {
+		Map();
+		UIPanel panel = GameObject.Find("MapPanel").GetComponent<UIPanel>();
+		SprintDraggablePanel drag = panel.GetComponent<SprintDraggablePanel>();
+		Near(800, panel.clipRange.z);
+		Near(423, panel.clipRange.w); // 480 less the top bar
+		Assert.Equal(new Vector2(464, 206), drag.boundsDistance); // the 1136x640 map
+		Host.SetScreen(960, 640); // the 480-high layout is 720 wide
+		panel.transform.localPosition = new Vector3(-100, 20, 0); // dragged
 		Host.Step();
-		Near(-450, shop.clipRange.x);
-		Near(700, shop.clipRange.z);
-		Near(400, equip.clipRange.z);
-		Assert.Equal(780, label.lineWidth);
-		Near(1, scale.transform.localScale.x);
-		Near(800, map.clipRange.z);
-		Near(423, map.clipRange.w);
-		Assert.Equal(new Vector2(600, 246), drag.boundsDistance);
-		Near(800, 400, image.transform.localScale);
-
-		Host.SetScreen(960, 640); // root width 720
-		Host.Step();
-		Near(-410, shop.clipRange.x);
-		Near(620, shop.clipRange.z);
-		Near(358.4f, equip.clipRange.z);
-		Assert.Equal(700, label.lineWidth);
-		Near(0.75f, scale.transform.localScale.y);
-		Near(720, map.clipRange.z);
-		Assert.Equal(new Vector2(440, 246), drag.boundsDistance);
-		Near(720, 360, image.transform.localScale);
-
-		Host.SetScreen(1600, 480); // wider than the bounds: fits the height
-		Host.Step();
-		Near(960, 480, image.transform.localScale);
+		Near(720, panel.clipRange.z);
+		Assert.Equal(new Vector2(304, 206), drag.boundsDistance);
+		Near(0.75f, GameObject.Find("Map").transform.localScale.y);
+		Near(-100, 20, GameObject.Find("MapButtons").transform.localPosition);
 	}
 
 	[Fact]
-	public void Job1_AnchoredAdaptersFollowTheirAnchor() {
+	public void Job1_TextWidthAndMatrixFollowTheRoot() {
 		UIRoot root = Add<UIRoot>("UI Root");
 		root.manualHeight = 480;
 		Transform r = root.transform;
+		var label = Add<UILabel>("Text", r);
+		label.gameObject.AddComponent<FixTextWidth>().delta = -20;
 		Transform bar = new GameObject("Bar").transform;
 		bar.localPosition = new Vector3(10, 0, 0);
 		bar.localScale = new Vector3(50, 100, 1);
-		var x = Add<FixUIMatrix>("X", r);
-		x.XWidthRate = 0.5f;
-		x.XDelta = -10;
 		var both = Add<FixUIMatrix>("Both", r);
 		both.type = FixUIMatrix.TYPE.Both;
 		both.anchor = bar;
@@ -78,105 +56,111 @@ public class LayoutTests {
 		both.XAnchorWidthRate = 1;
 		both.XAnchorPositionRate = 1;
 		r.localScale = new Vector3(0.5f, 0.5f, 0.5f);
-		Add<LoadingFixDownPosition>("Down").anchor = bar;
-		var high = Add<FixProgressBarHighlight>("High");
-		high.archor = bar;
-		high.delta = 5;
-		var fit = Add<UISprite>("Fit");
-		fit.innerUV = new Rect(0, 0, 0.5f, 0.25f);
-		fit.gameObject.AddComponent<ScaleToFitBound>().anchor = bar;
-		var box = Add<UISprite>("Box");
-		box.innerUV = fit.innerUV;
-		box.gameObject.AddComponent<ScaleToFitBound>().bounds = new Vector2(300, 100);
-		var follow = Add<MapButtonPanelPosition>("Buttons");
-		follow.transform.localPosition = new Vector3(0, 0, 3);
-		follow.followTarget = bar;
 
 		Host.Step();
-		Near(195, x.transform.position.x); // 390 root units at root scale 0.5
-		Near(35, both.transform.position.x); // anchor width 50 + anchor x 20
+		Assert.Equal(780, label.lineWidth);
+		Near(35, both.transform.position.x); // anchor width 50 + anchor x 20, at root scale 0.5
 		Near(200, both.transform.localScale.x);
-		Near(0, -50, GameObject.Find("Down").transform.localPosition);
-		Near(65, high.transform.localPosition.x);
-		Near(50, 25, fit.transform.localScale);
-		Near(200, 100, box.transform.localScale);
-		Assert.Equal(new Vector3(10, 0, 3), follow.transform.localPosition);
 
 		bar.localScale = new Vector3(100, 20, 1);
-		bar.localPosition = new Vector3(10, 8, 0);
-		Host.SetScreen(960, 640);
+		Host.SetScreen(960, 640); // root width 720
 		Host.Step();
-		Near(175, x.transform.position.x);
+		Assert.Equal(700, label.lineWidth);
 		Near(60, both.transform.position.x);
 		Near(180, both.transform.localScale.x);
-		Near(0, -10, GameObject.Find("Down").transform.localPosition);
-		Near(115, high.transform.localPosition.x);
-		Near(40, 20, fit.transform.localScale);
-		Assert.Equal(new Vector3(10, 8, 3), follow.transform.localPosition);
 	}
 
 	[Fact]
-	public void Job2_RightGridStacksActiveCellsByIndex() {
-		var grid = Add<GamePanelRightGrid>("Right");
-		grid.startY = 10;
-		grid.height = 50;
-		grid.cellList = new[] { 2, 0, 1 }.Select(i => {
-			var c = Add<GamePanelRightGridCell>("Cell" + i, grid.transform);
-			c.index = i;
-			return c;
-		}).ToArray();
-		float Y(int i) => grid.cellList.First(c => c.index == i).transform.localPosition.y;
-		grid.cellList[2].gameObject.SetActive(false); // index 1 hidden
+	public void Job1_LoadingImageFitsTheScreenWithItsBottomPartBelowIt() {
+		LevelController.GetInstance().loadLevelWithLoadingScen("street");
 		Host.Step();
-		Near(-10, Y(0));
-		Near(-60, Y(2));
-		grid.cellList[2].gameObject.SetActive(true);
+		Transform image = GameObject.Find("Image").transform, bottom = GameObject.Find("Bottom").transform;
+		Near(853.33f, 640, image.localScale); // wider than its 4:3: fits the height
+		Near(0, -320, bottom.localPosition);
+		Host.SetScreen(480, 480); // narrower: fits the width
 		Host.Step();
-		Near(-60, Y(1));
-		Near(-110, Y(2));
+		Near(640, 480, image.localScale);
+		Near(0, -240, bottom.localPosition);
 	}
 
 	[Fact]
-	public void Job3_LoadingBarFillsThenEmptiesOn14StepCycle() {
-		var bar = Add<GamePanelUILoading>("Loading");
-		bar.gs = Enumerable.Range(0, 7).Select(i => new GameObject("g" + i)).ToArray();
-		string Shown() => string.Concat(bar.gs.Select(g => g.activeSelf ? "1" : "0"));
-		Host.Step(); // Start: t = 0
-		Assert.Equal("0000000", Shown());
-		Host.Step(7); // t = 0.23: step 2 of filling
-		Assert.Equal("1100000", Shown());
-		Host.Step(13); // t = 0.67: step 6
-		Assert.Equal("1111110", Shown());
-		Host.Step(5); // t = 0.83: emptying, step 1
-		Assert.Equal("0111111", Shown());
-		Host.Step(18); // t = 1.43: a new cycle
-		Assert.Equal("0000000", Shown());
+	public void Job1_ShopAndEquipTablesFitTheScreenWidth() {
+		Host.SetScreen(960, 640); // the 640-high layout is 960 wide
+		LevelController.GetInstance().loadLevel("shop");
+		Host.Step();
+		UIPanel shop = GameObject.Find("ShopManagerLogic").GetComponent<ShopManagerLogic>().panel;
+		Near(-580, shop.clipRange.x); // right of the 200 wide tabs
+		Near(760, shop.clipRange.z);
+		Host.SetScreen(1136, 640);
+		Host.Step();
+		Near(-668, shop.clipRange.x);
+		Near(936, shop.clipRange.z);
+		LevelController.GetInstance().loadLevel("Equip");
+		Host.Step();
+		Near(574.72f, GameObject.Find("EquipManagerLogic").GetComponent<EquipManagerLogic>().grid.transform.parent.GetComponent<UIPanel>().clipRange.z);
+	}
+
+	[Fact]
+	public void Job1_LevelupItemIconFitsItsBounds() {
+		GameSetting g = GameSetting.GetInstance();
+		g.playerConfiguration.experience = 290;
+		LevelController.GetInstance().transmitObject = new MissionReward { mission = g.staticMissionContent.missions[13], isSuccess = true, rank = MissionReward.Rank.C };
+		LevelController.GetInstance().loadLevel(Scenes.ScoreScene);
+		Host.Run(4);
+		LevelupItemController item = GameObject.Find("Levelup").GetComponentInChildren<LevelupItemController>();
+		Near(60, 60, item.itemSprite.transform.localScale); // a square icon in 100x60
+	}
+
+	[Fact]
+	public void Job2_RightButtonsStackWithoutGaps() {
+		GameEntry map = Map();
+		float Y(GameObject b) => b.transform.localPosition.y;
+		Assert.Equal(new[] { 140f, 70f }, new[] { Y(map.dailyTaskBtn), Y(map.onlineRewardBtn) });
+		for (int i = 0; i < 10; i++) GameSetting.GetInstance().playerConfiguration.missionPrecess[i] = true;
+		map.updateData(); // ten missions done: the special offer shows first
+		Host.Step();
+		Assert.Equal(new[] { 140f, 70f, 0f }, new[] { Y(map.specialOffBtn), Y(map.dailyTaskBtn), Y(map.onlineRewardBtn) });
+	}
+
+	[Fact]
+	public void Job3_MapLoadingCoverFillsThenEmptiesAndTheGoldenBarTurns() {
+		TopBarLogic top = Map().topBarLogic;
+		top.showLoading();
+		GameObject[] gs = top.loadingObject.GetComponent<GamePanelUILoading>().gs;
+		Host.Step(8); // t = 0.23: step 2 of filling
+		Assert.Equal("1100000", Shown(gs));
+		Host.Step(18); // t = 0.83: emptying, step 1
+		Assert.Equal("0111111", Shown(gs));
+		Near(28 * 5 / 30f, GameObject.Find("GoldenBar").transform.eulerAngles.z); // 5 degrees a second
+	}
+
+	[Fact]
+	public void Job4_FirstLoadDotsStartHiddenAndShowOneByOne() {
+		Application.LoadLevel("FirstLoad");
+		GameObject[] dots = GameObject.Find("FirstLoad").GetComponent<FirstLoadPointAnimation>().loadingPoint.Select(d => d.gameObject).ToArray();
+		Host.Step();
+		Assert.Equal("000", Shown(dots));
+		Host.Run(0.35f);
+		Assert.Equal("100", Shown(dots));
+		Host.Run(0.35f);
+		Assert.Equal("110", Shown(dots));
 	}
 
 	[Fact]
 	public void Job4_AnimationsMoveOverFrames() {
-		var bar = Add<GoldenBarRotation>("Bar");
-		bar.speed = 30;
-		var bank = Add<MapBankRotation>("Bank");
 		var move = Add<Move>("Move");
 		move.transform.position = new Vector3(1, 2, 0);
-		var label = Add<UILabel>("Damage");
-		label.gameObject.AddComponent<NextLevelDamageShake>();
 		var flare = Add<LensFlare>("Flare");
 		var flares = flare.gameObject.AddComponent<TestFlares>();
 
 		Host.Step(18); // 0.6 s
-		Near(18, bar.transform.eulerAngles.z);
-		Assert.Equal(Quaternion.identity, bank.transform.rotation);
 		Near(181, 2, move.transform.position);
-		Near(0.6f, label.color.a);
 		Assert.Equal(1, flares.currentSpeed);
 		Near(0.6f, flare.brightness);
 		move.reset = true;
 		Host.Step();
 		Near(1, 2, move.transform.position); // back at the start that frame
 		Host.Step(17); // 1.2 s
-		Near(0.8f, label.color.a); // folds back after 1 s
 		Assert.Equal(-1, flares.currentSpeed); // turned back past max 0.8
 		Assert.InRange(flare.brightness, 0.3f, 0.8f);
 		Host.Step(15);
@@ -222,34 +206,25 @@ public class LayoutTests {
 	}
 
 	[Fact]
-	public void Job4_AsyncLoadWeaponLoadsTheModelOnce() {
-		var model = new GameObject("AK");
-		var tex = new Texture();
-		Renderer Part(string n, string shader) {
-			var rend = Add<Renderer>(n, model.transform);
-			rend.sharedMaterial = new Material(Shader.Find(shader));
-			rend.sharedMaterial.SetTexture("_MainTex", tex);
-			return rend;
-		}
-		Part("Body", "Mobile/Diffuse");
-		Part("Glass", "Transparent");
-		Host.RegisterPrefab("weapon/AK", model);
-
-		var slot = new GameObject("AK");
-		var blink = slot.AddComponent<WeaponUIBlink>();
-		slot.AddComponent<AsyncLoadWeapon>();
-		Assert.Equal(1, slot.transform.childCount);
-		Transform copy = slot.transform.GetChild(0);
-		Assert.Single(blink.mats);
-		Assert.Equal("Custom/WeaponBlinkSurface", blink.mats[0].shader.name);
-		Assert.Same(tex, blink.mats[0].GetTexture("_MainTex"));
-		Assert.Same(blink.mats[0], copy.Find("Body").GetComponent<Renderer>().material);
-		Assert.Equal("Transparent", copy.Find("Glass").GetComponent<Renderer>().material.shader.name);
-		Material[] first = blink.mats;
-		slot.SetActive(false);
-		slot.SetActive(true);
-		Assert.Equal(1, slot.transform.childCount);
-		Assert.Same(first, blink.mats);
+	public void Job4_WeaponScreenMarksTheDamageBarAndLoadsEachModelOnce() {
+		LevelController.GetInstance().loadLevel("weapon");
+		Host.Step();
+		WeaponManagerLogic screen = GameObject.Find("WeaponManagerLogic").GetComponent<WeaponManagerLogic>();
+		Transform m24 = screen.models.Find("M24"), highlight = screen.damageProgress.transform.Find("Highlight");
+		Material[] mats = m24.GetComponent<WeaponUIBlink>().mats;
+		Assert.Equal("Custom/WeaponBlinkSurface", mats[0].shader.name);
+		Assert.Same(mats[0], m24.GetChild(0).GetComponent<Renderer>().material);
+		Near(44.8f, highlight.localPosition.x); // M24's damage bar is 40.8 long, the highlight 4 past it
+		Host.Step(35); // 1.2 s
+		Near(0.8f, screen.damageProgress.nextLevelBar.GetComponentInChildren<UILabel>().color.a); // folds back after 1 s
+		screen.OnNext();
+		Host.Step();
+		Assert.False(m24.gameObject.activeSelf);
+		Near(20.32f, highlight.localPosition.x); // the AK's shorter bar
+		screen.OnPrevious();
+		Assert.True(m24.gameObject.activeSelf);
+		Assert.Equal(1, m24.childCount);
+		Assert.Same(mats, m24.GetComponent<WeaponUIBlink>().mats);
 	}
 
 	[Fact]

@@ -396,6 +396,7 @@ public class MapTests {
 		PanelSettingController setting = GameObject.Find("Popups").transform.Find("PanelSettingController").GetComponent<PanelSettingController>();
 		setting.gameObject.SetActive(true);
 		Host.Step();
+		Assert.False(setting.transform.Find("OnMore").gameObject.activeSelf); // isShowMoreGame is false
 		Assert.Equal(SnipUISwitcher.MODE.on, setting.soundSwitch.mode);
 		Host.Click(setting.soundSwitch.gameObject);
 		Host.Click(setting.musicSwitch.gameObject);
@@ -446,7 +447,8 @@ public class MapTests {
 
 	[Fact]
 	public void Job15_EndlessEntryOpensAndTheChristmasTutorialShows() {
-		Open().OnEndlessSniper();
+		Open();
+		Host.Click(GameObject.Find("Endless"));
 		EndlessSniperMissionViewController endless = Popup<EndlessSniperMissionViewController>();
 		Assert.True(endless.lockObject.activeSelf);
 		Tap(endless, "OnClose");
