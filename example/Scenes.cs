@@ -6,14 +6,12 @@ public static partial class Scenes {
 	static partial void RegisterShopEquip();
 	static partial void RegisterScore();
 	static partial void RegisterMission();
-	static partial void RegisterLayout();
 
 	public static void RegisterAll() {
 		RegisterMap();
 		RegisterShopEquip();
 		RegisterScore();
 		RegisterMission();
-		RegisterLayout();
 	}
 
 	// Every scene holds the device's receiver: loads destroy kept objects, so one per scene.
