@@ -204,11 +204,12 @@ public static class Program {
 		return l.gameObject.activeInHierarchy && !string.IsNullOrEmpty(l.text) ? l.text : "-";
 	}
 
-	// An object's name, its labels' texts and its switches' states.
+	// An object's name, its labels' texts, its switches' states and the buttons on screen.
 	static string Describe(Transform t) {
 		IEnumerable<string> shown = t.GetComponentsInChildren<UILabel>().Where(l => !string.IsNullOrEmpty(l.text))
 			.Select(l => l.name + "=" + l.text.Replace("\n", " "))
 			.Concat(t.GetComponentsInChildren<SnipUISwitcher>().Select(w => w.name + "=" + w.mode));
-		return t.name + ": " + string.Join(" | ", shown);
+		string buttons = string.Join(", ", t.GetComponentsInChildren<UIButtonMessage>().Select(b => b.name).Distinct());
+		return t.name + ": " + string.Join(" | ", shown) + (buttons.Length > 0 ? "  buttons: " + buttons : "");
 	}
 }
