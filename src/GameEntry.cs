@@ -486,12 +486,12 @@ public class GameEntry: MonoBehaviour{
 						missionIndex_list[i]=UnityEngine.Random.Range(100,145);
 						loop=false;
 						for(int num=0;num<gen_num;num++){
-							if(missionIndex_list[num]==missionIndex_list[i]){
+							if(num!=i && missionIndex_list[num]==missionIndex_list[i]){
 								loop=true;
 								break;
 							}
 						}
-					}while(!loop);
+					}while(loop);
 				}
 				
 			}

@@ -27,4 +27,15 @@ public class RulesTests {
 		Assert.False(World.Restart().playerConfiguration.isMusicOn);
 		Assert.Equal(new[] { "Tutorials_Story_0" }, Map().Select(b => b.name));
 	}
+
+	[Fact]
+	public void MapShowsEachMissionOnce() {
+		for (int i = 0; i <= 148; i++) {
+			Gs.playerConfiguration.missionPrecess[i] = true;
+		}
+		Gs.playerConfiguration.tutorialsState = 49;
+		Host.Seed(14);
+		int[] shown = Map().Select(b => b.missionIndex).ToArray();
+		Assert.Equal(shown.Distinct(), shown);
+	}
 }
