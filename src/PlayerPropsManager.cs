@@ -44,7 +44,7 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 
 	void Start() {
 		GameSetting setting = GameSetting.GetInstance();
-		weapons = setting.secondWeapon == null ? new UserWeapon[] { setting.mainWeapon } : new UserWeapon[] { setting.mainWeapon, setting.secondWeapon };
+		weapons = System.Array.FindAll(new UserWeapon[] { setting.mainWeapon, setting.secondWeapon }, w => w != null);
 		clips = new int[weapons.Length];
 		for (int i = 0; i < weapons.Length; i++) {
 			clips[i] = clipSize(weapons[i]);

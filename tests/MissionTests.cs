@@ -11,7 +11,7 @@ public class MissionTests {
 
 	static GameSetting Gs => GameSetting.GetInstance();
 	static StoryController Story => GameObject.Find("Story").GetComponent<StoryController>();
-	static SnipUIManager Ui => GameObject.Find("SnipUI").GetComponent<SnipUIManager>();
+	internal static SnipUIManager Ui => GameObject.Find("SnipUI").GetComponent<SnipUIManager>();
 	static PlayerPropsManager Player => Ui.playerPropsManager;
 
 	static string[] Map() {
@@ -21,7 +21,7 @@ public class MissionTests {
 	}
 
 	// Starts mission i from the map (GameEntry.OnStartStory: the loading scene, then its scene).
-	static StoryController Start(int i, int tutorialsState = 49) {
+	internal static StoryController Start(int i, int tutorialsState = 49) {
 		if (tutorialsState >= 0) {
 			Gs.playerConfiguration.tutorialsState = tutorialsState;
 		}

@@ -10,11 +10,20 @@ public class RulesTests {
 	}
 
 	static GameSetting Gs => GameSetting.GetInstance();
+	static SnipUIManager Ui => MissionTests.Ui;
 
 	static MapButton[] Map() {
 		Application.LoadLevel("GamePanel");
 		Host.Step(2);
 		return GameObject.Find("MapButtons").GetComponentsInChildren<MapButton>();
+	}
+
+	static string Ammo => Ui.ammoLabel.text + Ui.ammo2Label.text;
+
+	static void Fire() {
+		Ui.OnStartFire();
+		Host.Step();
+		Ui.OnStopFire();
 	}
 
 	[Fact]
@@ -37,5 +46,15 @@ public class RulesTests {
 		Host.Seed(14);
 		int[] shown = Map().Select(b => b.missionIndex).ToArray();
 		Assert.Equal(shown.Distinct(), shown);
+	}
+
+	[Fact]
+	public void EmptyMainSlotFightsWithTheSecondWeapon() {
+		Gs.secondWeapon = Gs.mainWeapon;
+		MissionTests.Start(2);
+		Fire();
+		Assert.DoesNotContain(Host.Log, l => l.Contains("Exception"));
+		Assert.Equal("M24", Ui.weapinSprite.spriteName);
+		Assert.Equal("4/25", Ammo);
 	}
 }
