@@ -192,6 +192,10 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 		if (weapons.Length < 2) {
 			return;
 		}
+		// A reload cut short gives its clip back.
+		if (isReloading && !hasGoldenClip) {
+			GameSetting.GetInstance().GetPackItem(weapon.id).num++;
+		}
 		weaponIndex = 1 - weaponIndex;
 		isReloading = false;
 		nextShotTime = Time.time;

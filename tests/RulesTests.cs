@@ -57,4 +57,16 @@ public class RulesTests {
 		Assert.Equal("M24", Ui.weapinSprite.spriteName);
 		Assert.Equal("4/25", Ammo);
 	}
+
+	[Fact]
+	public void SwitchingDuringAReloadKeepsTheClip() {
+		Gs.addPackItem(new UserPack.PackItem("20002", 1, 0));
+		Gs.secondWeapon = Gs.weaponWithId("20002");
+		MissionTests.Start(2);
+		Fire();
+		Ui.OnReload();
+		Ui.OnSwipWeapon();
+		Ui.OnSwipWeapon();
+		Assert.Equal("4/25", Ammo);
+	}
 }
