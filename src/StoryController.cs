@@ -188,9 +188,21 @@ public class StoryController : MonoBehaviour {
 		m.headshots = headshots;
 		m.lostHP = System.Math.Max(0, player.maxHp - player.getHp());
 		m.rank = rankOf(success, missionTime, m.lostHP, kills, headshots, parTime);
-		m.resource = new Resource(kills * KILL_GOLD, 0);
+		m.resource = new Resource(kills * KILL_GOLD * (100 + gloveRate) / 100, 0);
 		m.headshotCash = headshots * HEADSHOT_CASH;
 		return m;
+	}
+
+	// The glove's bonus on the kills' money in percent, as the score screen signs it.
+	static int gloveRate {
+		get {
+			switch (GameSetting.GetInstance().playerConfiguration.glove.itemId) {
+			case "400001": return 30;
+			case "400002": return 50;
+			case "400003": return 100;
+			}
+			return 0;
+		}
 	}
 
 	// Points: 100, less half the HP lost, plus up to 30 for the share of head shots, less one per

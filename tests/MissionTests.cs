@@ -37,7 +37,7 @@ public class MissionTests {
 	static List<FSMZombieAI> Live() => FSMZombieAI.liveZombies().ToList();
 
 	// Shoots every living zombie in the head each simulated second until the story ends.
-	static void KillAll(StoryController story) {
+	internal static void KillAll(StoryController story) {
 		for (int s = 0; s < 200 && !story.isOver; s++) {
 			foreach (FSMZombieAI z in Live()) {
 				z.GetComponentInChildren<ZombieHead>().ApplyDamage(1000);

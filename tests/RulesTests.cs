@@ -69,4 +69,12 @@ public class RulesTests {
 		Ui.OnSwipWeapon();
 		Assert.Equal("4/25", Ammo);
 	}
+
+	[Fact]
+	public void GlovesRaiseTheKillMoney() {
+		Gs.equipCharacter(Gs.gloveWithId("400003"));
+		StoryController story = MissionTests.Start(2);
+		MissionTests.KillAll(story);
+		Assert.Equal(story.kills * StoryController.KILL_GOLD * 2, story.reward.resource.gold);
+	}
 }
