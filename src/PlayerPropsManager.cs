@@ -75,9 +75,12 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 
 	bool hasGoldenClip {
 		get {
-			string id = GameSetting.GetInstance().playerConfiguration.goldenClip.itemId;
-			return id != null && id.Length > 0;
+			return equipped(GameSetting.GetInstance().playerConfiguration.goldenClip);
 		}
+	}
+
+	static bool equipped(PlayerConfiguration.EquipSlot slot) {
+		return slot.itemId != null && slot.itemId.Length > 0;
 	}
 
 	int spareClips {
@@ -155,7 +158,8 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 		nextShotTime = Time.time + 1f / Mathf.Max(0.1f, weapon.fireRate);
 		updateWeaponAmmo();
 		if (aimTarget) {
-			aimTarget.SendMessage("ApplyDamage", weapon.damage, SendMessageOptions.DontRequireReceiver);
+			// A golden bullet doubles each shot's damage.
+			aimTarget.SendMessage("ApplyDamage", equipped(config.goldenBullet) ? weapon.damage * 2 : weapon.damage, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 

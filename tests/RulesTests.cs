@@ -77,4 +77,16 @@ public class RulesTests {
 		MissionTests.KillAll(story);
 		Assert.Equal(story.kills * StoryController.KILL_GOLD * 2, story.reward.resource.gold);
 	}
+
+	[Fact]
+	public void GoldenBulletDoublesEachShot() {
+		Gs.equipCharacter(Gs.weaponConfiguration.goldenBullet);
+		MissionTests.Start(2);
+		Host.Run(3);
+		FSMZombieAI zombie = FSMZombieAI.liveZombies()[0];
+		float hp = zombie.hp;
+		Ui.playerPropsManager.aimTarget = zombie.gameObject;
+		Fire();
+		Assert.Equal(hp - 2 * Gs.mainWeapon.damage, zombie.hp);
+	}
 }
