@@ -44,7 +44,7 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 
 	void Start() {
 		GameSetting setting = GameSetting.GetInstance();
-		weapons = setting.secondWeapon == null ? new UserWeapon[] { setting.mainWeapon } : new UserWeapon[] { setting.mainWeapon, setting.secondWeapon };
+		weapons = System.Array.FindAll(new UserWeapon[] { setting.mainWeapon, setting.secondWeapon }, w => w != null);
 		clips = new int[weapons.Length];
 		for (int i = 0; i < weapons.Length; i++) {
 			clips[i] = clipSize(weapons[i]);
@@ -75,9 +75,12 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 
 	bool hasGoldenClip {
 		get {
-			string id = GameSetting.GetInstance().playerConfiguration.goldenClip.itemId;
-			return id != null && id.Length > 0;
+			return equipped(GameSetting.GetInstance().playerConfiguration.goldenClip);
 		}
+	}
+
+	static bool equipped(PlayerConfiguration.EquipSlot slot) {
+		return slot.itemId != null && slot.itemId.Length > 0;
 	}
 
 	int spareClips {
@@ -155,7 +158,8 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 		nextShotTime = Time.time + 1f / Mathf.Max(0.1f, weapon.fireRate);
 		updateWeaponAmmo();
 		if (aimTarget) {
-			aimTarget.SendMessage("ApplyDamage", weapon.damage, SendMessageOptions.DontRequireReceiver);
+			// A golden bullet doubles each shot's damage.
+			aimTarget.SendMessage("ApplyDamage", equipped(config.goldenBullet) ? weapon.damage * 2 : weapon.damage, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
@@ -191,6 +195,10 @@ public class PlayerPropsManager : MonoBehaviour, IPlayerState, IZombieEnvironmen
 	public void OnSwipWeapon() {
 		if (weapons.Length < 2) {
 			return;
+		}
+		// A reload cut short gives its clip back.
+		if (isReloading && !hasGoldenClip) {
+			GameSetting.GetInstance().GetPackItem(weapon.id).num++;
 		}
 		weaponIndex = 1 - weaponIndex;
 		isReloading = false;
