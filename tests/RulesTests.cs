@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 12: the new player's save, the map's missions, the weapon slots, gloves and golden bullet.
+// The new player's save, the map's missions, the weapon slots, gloves and golden bullet.
 [Collection("World")]
 public class RulesTests {
 	public RulesTests() {
