@@ -54,9 +54,9 @@ public class CNWeaponRecommendViewController : MonoBehaviour
             price.text = w.nextLevelResource.cash.ToString();
         }
         name.text = w.showName;
-        // Shows the current damage, not the next level's, and the damage bar rate is left unset
-        // here.
+        // Shows the current damage, not the next level's.
         damageLabel.text = weapon.Rdamage.ToString();
+        damageProgress.rate = weapon.Rdamage;
         accProgress.rate = weapon.Racc;
         fireProgress.rate = weapon.RfireRate;
         reloadProgress.rate = weapon.RreloadRate;

@@ -134,6 +134,10 @@ public class GameSetting
         catch (Exception e)
         {
             Debug.LogError("Pack error:" + e);
+            TextAsset packTextAsset = (TextAsset)Resources.Load("pack", typeof(TextAsset));
+            JsonReader reader = new JsonReader(packTextAsset.text);
+            reader.SkipNonMembers = true;
+            userPack = JsonMapper.ToObject<UserPack>(reader);
         }
 
 

@@ -4,8 +4,8 @@ public class NumSign : MonoBehaviour {
 	public Material material;
 	public int testNum;
 	public bool ifa;
-	// Use this for initialization
-	void Start () {
+	// Awake, not Start: a group may set a digit before its Start, or right after activating it.
+	void Awake () {
 		// renderer.material gives this object its own material instance, so digits don't change
 		// each other.
 		material = renderer.material;
@@ -20,8 +20,8 @@ public class NumSign : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// The digit is drawn by the shader through its _Num property; Start must have run first, since
-	/// material is taken from the renderer there.
+	/// The digit is drawn by the shader through its _Num property; material is taken from the
+	/// renderer in Awake.
 	/// </summary>
 	public void setNum(int num) {
 		material.SetFloat("_Num", num);

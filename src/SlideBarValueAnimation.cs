@@ -23,8 +23,8 @@ public class SlideBarValueAnimation : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// The start time is captured on the first frame after startAnimation is set; it is never
-		// reset, so a second run reuses the old start time.
+		// The start time is captured on the first frame after startAnimation is set; both are
+		// cleared when the run ends, so a second run starts afresh.
 		if(startAnimation && startAnimationTime<=0){
 			startAnimationTime = Time.time;
 		}
@@ -36,6 +36,9 @@ public class SlideBarValueAnimation : MonoBehaviour {
 			}else{
 				slider.sliderValue = 0;
 			}
+		}else if(startAnimation){
+			startAnimation = false;
+			startAnimationTime = 0;
 		}
 	}
 }

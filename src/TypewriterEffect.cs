@@ -13,7 +13,9 @@ public class TypewriterEffect : MonoBehaviour
     void Start()
     {
         mLabel = GetComponent<UILabel>();
-        mText = mLabel.text;
+        // Text handed to ShowText before Start is kept.
+        if (mText == null)
+            mText = mLabel.text;
         mLabel.text = string.Empty;
     }
 

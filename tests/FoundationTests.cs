@@ -29,6 +29,9 @@ public class FoundationTests {
 		gs.reset();
 		Assert.Equal(start.gold, gs.playerConfiguration.resource.gold);
 		Assert.Equal(start.cash, World.Restart().playerConfiguration.resource.cash);
+		int packs = gs.userPack.pack.Length;
+		PlayerPrefs.SetString("UserPackKey", "{\"pack\":[");
+		Assert.Equal(packs, World.Restart().userPack.pack.Length); // a corrupt pack loads the shipped one
 	}
 
 	[Fact]

@@ -178,6 +178,7 @@ public class LayoutTests {
 		var group = Add<NumGroupSign>("Num");
 		(group.num11, group.num21, group.num22, group.num31, group.num32, group.num33) = (d[0], d[1], d[2], d[3], d[4], d[5]);
 		string Shown() => string.Join(",", d.Where(s => s.gameObject.activeSelf).Select(s => s.material.GetFloat("_Num")));
+		d[0].gameObject.SetActive(false); // hidden before its Start, set once shown again
 		Host.Step();
 		Assert.Equal("1,0,0", Shown());
 		group.setNum(345);

@@ -351,6 +351,7 @@ public class MapTests {
 		Assert.Equal("Tap to Buy for 20 yuan", Popup<BuyGetLongController>().GetComponent<UILabel>().text);
 		Assert.Equal("Buy", Popup<BuyGetShortController>().GetComponent<UILabel>().text);
 		Assert.Equal("P90", Popup<CNWeaponRecommendViewController>().name.text);
+		Assert.Equal(GS.weaponWithName("P90").Rdamage, Popup<CNWeaponRecommendViewController>().damageProgress.rate);
 		Assert.StartsWith("0:29:", Popup<CNWeaponRecommendViewController>().content.text);
 		LuckOfMoneyController luck = Popup<LuckOfMoneyController>();
 		Assert.Equal("Not enough gold!", luck.word.text);

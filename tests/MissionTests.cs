@@ -218,6 +218,11 @@ public class MissionTests {
 		Host.Run(3);
 		Assert.False(notice);
 		Assert.NotEmpty(Live());
+		GameObject line = (GameObject)Object.Instantiate(Ui.missionNotificationController.originalObject);
+		line.SetActive(true);
+		line.GetComponent<TypewriterEffect>().ShowText("Go"); // before its Start
+		Host.Step(3);
+		Assert.Equal("Go", line.GetComponent<UILabel>().text);
 		Live()[0].GetComponentInChildren<ZombieHead>().ApplyDamage(1000);
 		Live()[0].GetComponentInChildren<ZombieHead>().ApplyDamage(1000);
 		Host.Step();

@@ -51,6 +51,10 @@ public class ScoreTests {
 		Assert.Equal(Scenes.ScoreScene, Application.loadedLevelName);
 		Host.Run(2.5f);
 		Assert.Equal("584", Text("Cash/Value"));
+		SlideBarValueAnimation xp = s.xpBar.GetComponent<SlideBarValueAnimation>();
+		(xp.startValue, xp.endValue, xp.duration, xp.startAnimation) = (0.1f, 0.5f, 0.2f, true); // a second run
+		Host.Run(0.5f);
+		Assert.Equal(0.5f, s.xpBar.sliderValue, 3);
 		Assert.True(GameObject.Find("TouchToContinue").activeSelf);
 		World.Restart();
 		Assert.Equal(cash0 + 504, GameSetting.GetInstance().playerConfiguration.resource.cash);
