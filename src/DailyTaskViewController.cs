@@ -29,10 +29,10 @@ public class DailyTaskViewController : MonoBehaviour {
 
 	public void updateData(){
 		PlayerConfiguration.DailyTask[] tasks = GameSetting.GetInstance().dailyTaskController.todayTask();
-		// Destroy is deferred to frame end, so the code below still runs and tasks[3] throws if
-		// the list is shorter than four.
+		// A list other than four tasks closes the panel; Destroy is deferred, so return at once.
 		if(tasks.Length != 4){
 			Destroy(gameObject);
+			return;
 		}
 		int i=0;
         // Old rows are removed first; Destroy is deferred, so UIGrid.Reposition still sees them

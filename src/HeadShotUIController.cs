@@ -38,6 +38,8 @@ public class HeadShotUIController : MonoBehaviour {
 	public void ShowHeadShot(int goldNum)
 	{
 		Debug.Log("ShowHeadShot");
+		// A pending hide of the earlier pop-up must not hide this one.
+		StopAllCoroutines();
 		headshot.SetActive(true);
 		word.SetActive(true);
 		// Tweens left from an earlier call are removed first, so a new headshot restarts from the
@@ -80,8 +82,7 @@ public class HeadShotUIController : MonoBehaviour {
 	{
 		DestroyImmediate(headshot.GetComponent<TweenAlpha>());
 		DestroyImmediate(word.GetComponent<TweenAlpha>());
-		// Stopping the coroutines first means a headshot during a pending fade restarts the
-		// one-second hold rather than hiding the new pop-up early.
+		// Stopping the coroutines first means only one hold and fade runs at a time.
 		StopAllCoroutines();
 		StartCoroutine("resetDelay",1.0f);
 	}

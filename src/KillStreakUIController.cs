@@ -36,6 +36,8 @@ public class KillStreakUIController : MonoBehaviour {
 		// A streak of zero or less is ignored and nothing is shown.
 		if(streakNum<=0)return;
 		this.streakNum=streakNum;
+		// A pending hide of the earlier streak must not hide this one.
+		StopAllCoroutines();
 		num.SetActive(true);
 		word.SetActive(true);
 		num.transform.GetChild(0).GetComponent<UILabel>().text=streakNum+"";
@@ -80,7 +82,7 @@ public class KillStreakUIController : MonoBehaviour {
 	{
 		DestroyImmediate(num.GetComponent<TweenAlpha>());
 		DestroyImmediate(word.GetComponent<TweenAlpha>());
-		// A new streak cancels a pending fade, so the newest count stays up for its full hold.
+		// Only one hold and fade runs at a time, so the newest count stays up for its full hold.
 		StopAllCoroutines();
 		StartCoroutine("resetDelay",1.0f);
 	}

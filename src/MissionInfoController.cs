@@ -62,8 +62,6 @@ public class MissionInfoController : MonoBehaviour {
 				rewardSlotLabels[slotIndex].text=mission.gold+"";
 				slotIndex++;
 			}
-			// Slots past the last reward are hidden only inside this branch, so with no reward
-			// item the later slots keep their earlier state.
 			if(mission.reward_item_id.Length>0)
 			{
 				string itemId=mission.reward_item_id;
@@ -106,10 +104,11 @@ public class MissionInfoController : MonoBehaviour {
 					rewardSlotLabels[slotIndex].text=mission.reward_item_num+"";
 					slotIndex++;
 				}
-				for(int i=slotIndex;i<rewardSlotObjects.Length;i++)
-				{
-					rewardSlotObjects[i].SetActive(false);
-				}
+			}
+			// Slots past the last reward are hidden.
+			for(int i=slotIndex;i<rewardSlotObjects.Length;i++)
+			{
+				rewardSlotObjects[i].SetActive(false);
 			}
 			// The first difficulty sprites up to mission.difficulty are drawn red and the rest
 			// gray.

@@ -581,7 +581,7 @@ public class ScoreController : MonoBehaviour
 	{
 		
 		canClose=true;
-		if(m.isSuccess&&GameSetting.GetInstance().playerConfiguration.timeOfExMissionReward<7
+		if(m.isSuccess&&GameSetting.GetInstance().playerConfiguration.timeOfExMissionReward<8
 		   &&GameSetting.GetInstance().isTutorialsOver
 		   &&GameSetting.GetInstance().showExMissionReward)
 		{

@@ -293,10 +293,10 @@ public class ShopManagerLogic : MonoBehaviour {
 		OnBank();
 	}
 	public void OnPushToBankLuckOfMoneyCash(){
-		// Set before OnBank so the rebuild scrolls to the chest; if the bank tab is already open,
-		// no rebuild runs and the flag waits for the next one.
+		// The bank is rebuilt even when its tab is already open, so the rebuild scrolls to the chest.
 		needToJumpCash = true;
-		OnBank();
+		currentForce = Force.BAMK;
+		updateTable();
 	}
 	
 	public void tryEquipAutomatic(WeaponConfiguration.ShopItem item){

@@ -191,7 +191,7 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 		WeaponConfiguration.ShopItem grenade = null;
 		// Chooses both the button message name and the delegate used by the M key and
 		// _throwGrenade. If the id matches no grenade, throwGrenade keeps its previous value,
-		// which is null on the first call, and calling it would throw.
+		// which is null on the first call, and then nothing is thrown.
 		if(curGrenadeId == GameSetting.GetInstance().weaponConfiguration.normalGrenade.id){
 			grenade = GameSetting.GetInstance().weaponConfiguration.normalGrenade;
 			grenadeBtnObject.GetComponent<UIButtonMessage>().functionName = "throwNormalGrenade";
@@ -283,12 +283,15 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 	}
 
 	void Update () {
-		if(Input.GetKeyUp(KeyCode.M)){
+		if(Input.GetKeyUp(KeyCode.M) && throwGrenade != null){
 			throwGrenade();
 		}
 		if(Input.GetKeyUp(KeyCode.N)){
-			OnItemLack(GameSetting.GetInstance().weaponConfiguration.healthRecover);
-			OnUserItem(GameSetting.GetInstance().weaponConfiguration.healthRecover);
+			if(GameSetting.GetInstance().getPackItemNum(GameSetting.GetInstance().weaponConfiguration.healthRecover.id) <= 0){
+				OnItemLack(GameSetting.GetInstance().weaponConfiguration.healthRecover);
+			}else{
+				OnUserItem(GameSetting.GetInstance().weaponConfiguration.healthRecover);
+			}
 		}
 		if(Input.GetKeyUp(KeyCode.B)){
 			OnUserItem(GameSetting.GetInstance().weaponConfiguration.headLargen);
@@ -498,7 +501,7 @@ public class SnipUIManager : MonoBehaviour,IPauseCallback,IUIItemSlotCallback
 	}
 
 	public void _throwGrenade(){
-		if(!storyController.isOver){
+		if(!storyController.isOver && throwGrenade != null){
 			throwGrenade();
 		}
 	}

@@ -82,7 +82,8 @@ public class ZombieGroupGenerator : SZEvent
 	}
 	/// <summary>
 	/// When one zombie leaves the free state, the nearest free zombie within 100 units gets
-	/// freeRate 0 after 1 second. A second search does the same after 1.1 seconds.
+	/// freeRate 0 after 1 second. A second search does the same for the next nearest after 1.1
+	/// seconds.
 	/// </summary>
 	public void OnGetIntoNotFreeState(FSMZombieAI zombie){
 		// notLinkage turns this chain reaction off.
@@ -101,10 +102,11 @@ public class ZombieGroupGenerator : SZEvent
 		if(fszm != null){
 			StartCoroutine(changeFreeState(fszm, 1));
 		}
+		FSMZombieAI first = fszm;
 		distance = 100;
 		
 		foreach(FSMZombieAI item in zombies){
-			if(item.isFree && Vector3.Distance(item.transform.position, zombie.transform.position)<distance){
+			if(item != first && item.isFree && Vector3.Distance(item.transform.position, zombie.transform.position)<distance){
 				fszm = item;
 				distance = Vector3.Distance(item.transform.position, zombie.transform.position);
 			}

@@ -317,7 +317,7 @@ public class MissionTests {
 	}
 
 	[Fact]
-	public void HitHerdZombieWakesItsNeighbour() {
+	public void HitHerdZombieWakesItsTwoNearestNeighbours() {
 		StoryController story = Start(2);
 		ZombieGroupGenerator herd = (ZombieGroupGenerator)story.events[1];
 		herd.activeSZEvent();
@@ -326,6 +326,6 @@ public class MissionTests {
 		herd.zombies[0].OnBodyAttacked(10);
 		Assert.False(herd.zombies[0].isFree);
 		Host.Run(1.5f);
-		Assert.Equal(herd.zombies.Length - 2, herd.zombies.Count(z => z.isFree));
+		Assert.Equal(herd.zombies.Length - 3, herd.zombies.Count(z => z.isFree));
 	}
 }
